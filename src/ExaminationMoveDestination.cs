@@ -1,0 +1,22 @@
+using UnityEngine;
+
+class ExaminationMoveDestination : MonoBehaviour
+{
+    public ExaminationMove m_Boss;
+	
+	void OnTriggerEnter2D (Collider2D collision)
+	{
+		// With no m_CheckObj set, anything entering the trigger passes the exam.
+		if (m_CheckObj == null) {
+			m_Boss.OnSucceed ();
+			return;
+		}
+
+		if (m_CheckObj == collision.gameObject) {
+			m_Boss.OnSucceed ();
+			return;
+		}
+	}
+
+    public GameObject m_CheckObj;
+}

@@ -1,0 +1,8 @@
+using UnityEngine.Events;
+
+/// <summary>
+/// Event that passes the affected Ship to each listener.
+/// </summary>
+public class ShipCallback : UnityEvent<Ship>
+{
+}

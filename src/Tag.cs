@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Screen marker that follows a world object and shows its distance from the player's current ship.
+/// </summary>
+public class Tag : MonoBehaviour
+{
+
+    public enum Style
+    {
+        STYEL_DEFUALT,
+    }
+    public Style m_Style;
+    public GameObject m_BindObj;
+    public Image m_Icon;
+    public Text m_DistanceL;
+    public Text m_NameL;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // A destroyed bound object also tests false here, so the marker hides.
+        if (!m_BindObj)
+        {
+            if (gameObject.activeSelf)
+            {
+                gameObject.SetActive(false);
+            }
+            return;
+        }
+        else
+        {
+            if (!gameObject.activeSelf)
+            {
+                gameObject.SetActive(true);
+            }
+        }
+
+        var rectTransform = GetComponent<RectTransform>();
+
+        Vector3 newPos = UtilsUnity.GetPositionInScreen(Camera.main.WorldToScreenPoint(m_BindObj.transform.position), rectTransform.sizeDelta, UtilsUnity.Align.ALIGN_LEFT_TOP);
+        var rate = 1.0f;
+        var canvas = UtilsUnity.GetCanvas();
+        if (canvas && canvas.scaleFactor > 0.0f)
+        {
+            rate = 1.0f / canvas.scaleFactor;
+        }
+        // Converts screen pixels to canvas units for anchoredPosition. For example, at scale
+        // factor 2, pixel 400 becomes 200.
+        newPos *= rate;
+        rectTransform.anchoredPosition = newPos;
+
+        var v = Player.Instance.GetCurrentShip();
+
+        if (m_DistanceL && v)
+        {
+            m_DistanceL.text = "距离：" + (v.transform.position - m_BindObj.transform.position).magnitude.ToString("f2") + "km";
+        }
+    }
+}
