@@ -39,17 +39,17 @@ public class MineFiledLevel : Level
 
 	public override void OnSucceed ()
 	{
-        // Only stones in the region at closing pay out. Level S ores become material items and
+        // Only stones in the region at closing pay out. LEVLE_1 stones become material items and
         // non-materials are skipped; higher levels become ships. This runs before base.OnSucceed
         // so the items are included.
         for(int i=0;i<m_RecycleStones.Count;i++)
         {
-            if(m_RecycleStones[i].m_StoneLevel==Driver.DriveLevel.LEVEL_S)
+            if(m_RecycleStones[i].m_StoneLevel==Stone.StoneLevel.LEVLE_1)
             {
                 if (ItemFactory.Instance.IsMaterial(ItemFactory.Instance.GetItemType(m_RecycleStones[i].m_Kind)))
                     m_GetItems.Add(ItemFactory.Instance.createItem(m_RecycleStones[i].m_Kind.ToString()));
             }
-            else if(m_RecycleStones[i].m_StoneLevel>Driver.DriveLevel.LEVEL_S )
+            else if(m_RecycleStones[i].m_StoneLevel>Stone.StoneLevel.LEVLE_1 )
             {
                 Player.Instance.addShip(m_RecycleStones[i]);
             }

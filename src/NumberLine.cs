@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;
 
-public delegate void CallbackInt(int x);
-
 /// <summary>
 /// A row of m_Bits digit cells; clicking a cell opens the picker, and buying packs the digits into
 /// one number.
@@ -23,6 +21,17 @@ public class NumberLine : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        // 彩票机: a number bought joins today's term; LotteryLastTermPanel claims it tomorrow.
+        CallbackBuyNumber = number =>
+        {
+            if (Player.Instance.m_LotteryCurTermNumber != UtilsGame.GetSeedToday())
+            {
+                Player.Instance.m_LotteryCurTerm.Clear();
+                Player.Instance.m_LotteryCurTermNumber = UtilsGame.GetSeedToday();
+            }
+            Player.Instance.m_LotteryCurTerm.Add(number);
+            Player.Instance.save();
+        };
         for (int i = 0; i < m_Bits; i++)
         {
             NumberBox numberBox = GameObject.Instantiate(m_NumberBoxPerfab);

@@ -118,6 +118,7 @@ public class Player
         targetShip.gameObject.SetActive(true);
         targetShip.gameObject.transform.position = position;
         targetShip.gameObject.transform.rotation = rotation;
+        Commander.Instance.InitShip(targetShip);
         return targetShip;
     }
 

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using LitJson;
 
 /// <summary>
 /// Asteroid that yields ore when cut. Mass, purity and ore weights are rolled on spawn, or restored
