@@ -32,14 +32,20 @@ public class Commands
         TextWriter stderr = Console.Error;
         StringWriter log = new StringWriter();
         Console.SetError(log);
+        Scene scene = SceneManager.GetActiveScene();
         try
         {
             Do(w, line.Trim());
+            // A new scene shows after its first frame (its Start methods).
+            if (SceneManager.GetActiveScene() != scene)
+            {
+                Step(1);
+            }
         }
         catch (Exception e)
         {
             e = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
-            Print("error: " + (e is ArgumentException || e is FormatException ? e.Message : Describe(e)));
+            Print("error: " + (e is ArgumentException || e is FormatException ? e.Message : e is IndexOutOfRangeException ? "missing argument in '" + line + "'" : Describe(e)));
         }
         finally
         {
@@ -57,7 +63,6 @@ public class Commands
         {
             case "scene":
                 SceneManager.LoadScene(Scenes.Names.Contains(w[1]) ? w[1] : throw new ArgumentException("unknown scene " + w[1] + " (" + string.Join(", ", Scenes.Names) + ")"));
-                Step(1);
                 break;
             case "click":
                 Click(w[1], w.Skip(2).ToArray());

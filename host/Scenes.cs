@@ -71,8 +71,10 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
             s_Started = true;
         }
         Application.persistentDataPath = Directory.CreateDirectory(dataDir).FullName;
-        Player.Instance.ConfigPath = Application.persistentDataPath + "/Player";
-        Commander.Instance.ConfigPath = Application.persistentDataPath + "/Commander";
+        // Fresh profiles, as in a new process: they load from this folder.
+        SceneManager.sceneLoaded -= Player.Instance.OnSceneLoaded;
+        Player.Instance = new Player();
+        Commander.m_Instance = null;
         SceneManager.SceneBuilder = Build;
         SceneManager.LoadScene("Main");
     }
@@ -164,7 +166,7 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !Skip.Contains(f.Name) && !(f.GetValue(c) as Object) && Value(f, c.transform, depth, prefab) is object v)
+                if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !Skip.Contains(f.Name) && !(f.GetValue(c) as Object) && Value(f, c.transform, depth, prefab) is object v)
                 {
                     f.SetValue(c, v);
                 }
@@ -204,8 +206,12 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
             return prefab || depth > 0 ? go : s_Named[f.Name] = go;
         }
         Component comp = go.AddComponent(want);
-        // As Unity's UI menu makes them: a Toggle on; a Text showing its label, here its field's name.
+        // As Unity's UI menu makes them: a Toggle on; an InputField showing its text in a Text child; a Text showing its label, here its field's name.
         (comp as Toggle)?.SetIsOnWithoutNotify(true);
+        if (comp is InputField input)
+        {
+            input.textComponent = Child("Text", go.transform).AddComponent<Text>();
+        }
         if (comp is Text text)
         {
             text.text = f.Name;

@@ -176,6 +176,7 @@ public class Shop : MonoBehaviour
                     {
                         // e.g. 4005 restores commodity 5 with 4 left in stock.
                         item.Item.m_Number = Player.Instance.m_WeaponShopBuyIndices[i] / 1000;
+                        item.m_NumberT.text = item.Item.m_Number.ToString();
                     }
                 }
             }

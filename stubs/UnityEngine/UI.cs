@@ -11,7 +11,7 @@ namespace UnityEngine
 
     public class Canvas : Behaviour
     {
-        public float scaleFactor = 1f;
+        public float scaleFactor { get; set; } = 1f;
         public RenderMode renderMode;
         public Camera worldCamera;
         public int sortingOrder;
