@@ -73,7 +73,7 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
         Application.persistentDataPath = Directory.CreateDirectory(dataDir).FullName;
         // Fresh profiles, as in a new process: they load from this folder.
         SceneManager.sceneLoaded -= Player.Instance.OnSceneLoaded;
-        Player.Instance = new Player();
+        Player.Instance = (Player)Activator.CreateInstance(typeof(Player), true);
         Commander.m_Instance = null;
         SceneManager.SceneBuilder = Build;
         SceneManager.LoadScene("Main");
@@ -272,7 +272,7 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
                 r.m_BornPartner = Child("BornPartner", lt, 6, 0);
                 r.m_BornEnemy1 = Child("BornEnemy1", lt, -8, 30, 180);
                 r.m_BornEnemy2 = Child("BornEnemy2", lt, 8, 30, 180);
-                r.m_EnemyTeam = Fleet(enemy, level.BornPoint, 0, 0, 0);
+                r.m_EnemyTeam = Fleet(enemy, level.BornPoint, 0, 30, 0);
                 r.m_PartnerTeam = Fleet(player, r.m_EnemyTeam.gameObject, 0, 0, 0);
                 level.TargetObj = r.m_EnemyTeam.gameObject;
                 break;
@@ -289,7 +289,7 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
             case MineFiledLevel m:
                 // The recycle region round the born point; the field's stones in front of it.
                 m.m_RecycleRegion = Collider(Child("RecycleRegion", lt, 0, -6), 16, 10, true).AddComponent<CollsionCallback>();
-                Object[] stones = Resources.LoadAll("Perfabs/Stones/Level1");
+                Object[] stones = Resources.LoadAll("Perfabs/Stones/Level1").Concat(Resources.LoadAll("Perfabs/Stones/Level2")).ToArray();
                 for (int i = 0; i < 8 && stones.Length > 0; i++)
                 {
                     Object.Instantiate((GameObject)stones[i % stones.Length], level.TargetObj.transform).transform.localPosition = new Vector3(-14 + 4 * i, 14 + 6 * (i % 2));

@@ -65,9 +65,15 @@ public class Driver : MonoBehaviour
 
     void Update()
     {
-        // A human flies this ship, or the server runs its pilot.
-        if (m_IsManual || !m_Ship || (UtilsGame.IsOnline() && !UtilsGame.IsServer(gameObject)))
+        // The server runs the pilot. A human flies and fires; the turrets still turn to the nearest hostile ship in sight.
+        if (!m_Ship || (UtilsGame.IsOnline() && !UtilsGame.IsServer(gameObject)))
         {
+            return;
+        }
+        if (m_IsManual)
+        {
+            Ship nearest = FindHostile();
+            Aim(nearest ? nearest.gameObject : null, false);
             return;
         }
         Headquarters hq = transform.parent ? transform.parent.GetComponent<Headquarters>() : null;
@@ -96,7 +102,7 @@ public class Driver : MonoBehaviour
             }
             m_CurrentState = enemy ? State.STATE_CHASE : (Target ? State.STATE_MOVE : State.STATE_IDLE);
         }
-        Aim(enemy ? Target : null);
+        Aim(enemy ? Target : null, true);
 
         switch (m_CurrentState)
         {
@@ -207,8 +213,8 @@ public class Driver : MonoBehaviour
         return range;
     }
 
-    // The slots turn to the target and fire by themselves once it is in range and in their sights.
-    void Aim(GameObject target)
+    // The slots turn to the target and, with autoFire, fire by themselves once it is in range and in their sights.
+    void Aim(GameObject target, bool autoFire)
     {
         if (m_AimTarget == target)
         {
@@ -218,7 +224,7 @@ public class Driver : MonoBehaviour
         foreach (WeaponSlot slot in m_Ship.m_WeaponSlots)
         {
             slot.Target = target;
-            slot.m_IsAutoFire = target != null;
+            slot.m_IsAutoFire = autoFire && target != null;
         }
     }
 

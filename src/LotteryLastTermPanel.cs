@@ -28,7 +28,7 @@ public class LotteryLastTermPanel : MonoBehaviour
         m_TitleL.text = "第 " + day + " 期地联福利彩票";
 
         //### 重建中奖号码，使用的随机数规则要和彩票机一致
-        int prizeNumber = (int)((UtilsMath.rand(day, 123456) + 1) * 0.5f * 1000);
+        int prizeNumber = (int)((UtilsMath.rand(day, 123456) + 1) * 0.5f * 10000);
         m_HitNumberL.text = prizeNumber.ToString().PadLeft(4, '0');
 
 

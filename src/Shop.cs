@@ -240,7 +240,7 @@ public class Shop : MonoBehaviour
 
     }
 
-    public CommodityItem AddItemToPanel(GameObject panel, Item item, int id = 0)
+    public CommodityItem AddItemToPanel(GameObject panel, Item item, int id = -1)
     {
         CommodityItem commoity = Instantiate(m_CommodityItem).GetComponent<CommodityItem>();
         commoity.Item = item;
@@ -253,7 +253,7 @@ public class Shop : MonoBehaviour
         return commoity;
     }
 
-    public CommodityShip AddShipToPanel(GameObject panel, GameObject ship, int id = 0)
+    public CommodityShip AddShipToPanel(GameObject panel, GameObject ship, int id = -1)
     {
         CommodityShip commoity = Instantiate(m_CommodityShip).GetComponent<CommodityShip>();
         // The ship is cloned and then deactivated so it only serves as display data and never runs

@@ -16,7 +16,21 @@ public class WeaponSlot : Slot
     public float m_Angle = 180;
     public float ShutCooling = 0;
     public bool m_FireReady = false;
-    public GameObject Target;
+    private GameObject m_Target;
+    // Aiming at a ship also arms the weapon with it: homing salvos and drones go for that ship.
+    public GameObject Target
+    {
+        get { return m_Target; }
+        set
+        {
+            m_Target = value;
+            if (m_Weapon != null)
+            {
+                m_Weapon.ArmShip = UtilsGame.FindShip(value);
+                (m_Weapon as UAV)?.ArmShip(m_Weapon.ArmShip);
+            }
+        }
+    }
     public Callback OnFireCallback;
     // Current aim, in degrees from the slot's up.
     private float m_WeaponAngle = 0;

@@ -10,8 +10,8 @@ namespace UnityEngine
 
     // Layer table (names the game uses; Unity's built-in ones kept at their numbers):
     // 0 Default, 1 TransparentFX, 2 Ignore Raycast, 4 Water, 5 UI, 8 Ship, 9 Shild, 10 WeaponSlot (weapon slots, picked
-    // by EditorMode with 1 << 10), 11 Missile, 12 Bullet, 13 Stone. Collision matrix: layer 10 makes no contacts with any
-    // layer (raycasts still hit it); all other layers collide (Physics2D.IgnoreLayerCollision changes it).
+    // by EditorMode with 1 << 10), 11 Missile, 12 Bullet, 13 Stone. Collision matrix: layer 10 makes contacts only with 11
+    // (a drone docks at its slot; raycasts still hit it); all other layers collide (Physics2D.IgnoreLayerCollision changes it).
     public struct LayerMask
     {
         static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Ship", "Shild", "WeaponSlot", "Missile", "Bullet", "Stone" };
@@ -111,7 +111,7 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = -5, AllLayers = -1;
         public static bool queriesHitTriggers { get; set; } = true;
         static readonly int[] s_Ignore = new int[32];
-        static Physics2D() { for (int l = 0; l < 32; l++) IgnoreLayerCollision(10, l); }
+        static Physics2D() { for (int l = 0; l < 32; l++) IgnoreLayerCollision(10, l, l != 11); }
         public static void IgnoreLayerCollision(int a, int b, bool ignore = true)
         {
             if (ignore) { s_Ignore[a] |= 1 << b; s_Ignore[b] |= 1 << a; }
@@ -144,7 +144,7 @@ namespace UnityEngine
     // The fixed step: integrates the rigidbodies, then sends Enter/Stay/Exit for pairs of overlapping colliders (at least
     // one with a Rigidbody2D, not both on the same one; triggers if either is a trigger, collisions need a Dynamic body).
     // As in Unity, these messages also reach disabled scripts on active objects, and go to the collider's object and its
-    // rigidbody's object. There is no collision response: bodies pass through each other.
+    // rigidbody's object. Overlapping bodies are not separated; Push only stops them closing in.
     internal static class Physics2DWorld
     {
         static Dictionary<(Collider2D, Collider2D), bool> s_Contacts = new Dictionary<(Collider2D, Collider2D), bool>();
@@ -179,6 +179,20 @@ namespace UnityEngine
                 Dispatch(p.Key.Item1, p.Key.Item2, p.Value, old.ContainsKey(p.Key) || old.ContainsKey((p.Key.Item2, p.Key.Item1)) ? "Stay" : "Enter");
             foreach (KeyValuePair<(Collider2D, Collider2D), bool> p in old)
                 if (!now.ContainsKey(p.Key) && !now.ContainsKey((p.Key.Item2, p.Key.Item1))) Dispatch(p.Key.Item1, p.Key.Item2, p.Value, "Exit");
+            foreach (KeyValuePair<(Collider2D, Collider2D), bool> p in now)
+                if (!p.Value) Push(body[p.Key.Item1], body[p.Key.Item2]);
+        }
+        // The only response: two dynamic bodies closing in on each other stop closing along the line of their centres, momentum
+        // kept (a ship pushes a stone).
+        static void Push(Rigidbody2D a, Rigidbody2D b)
+        {
+            if (a == null || b == null || a.bodyType != RigidbodyType2D.Dynamic || b.bodyType != RigidbodyType2D.Dynamic) return;
+            Vector2 n = (b.position - a.position).normalized;
+            float closing = Vector2.Dot(a.velocity - b.velocity, n);
+            if (closing <= 0f) return;
+            float j = closing / (1f / a.mass + 1f / b.mass);
+            a.velocity -= n * (j / a.mass);
+            b.velocity += n * (j / b.mass);
         }
         static void Dispatch(Collider2D a, Collider2D b, bool trigger, string kind)
         {
