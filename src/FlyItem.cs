@@ -49,6 +49,17 @@ public class FlyItem : NetworkBehaviour
     {
     }
 
+    // Listed for point defence while it flies; a drone (its own OnEnable) lists itself at launch.
+    void OnEnable()
+    {
+        FlyItemManager.Instance.AddFlyItem(this);
+    }
+
+    void OnDisable()
+    {
+        FlyItemManager.Instance.RemoveFlyItem(this);
+    }
+
     protected virtual void OnDestroy()
     {
     }

@@ -12,17 +12,6 @@ public class MissileFunction : FlyItem
     public bool m_Trace;
     public bool m_IsUpdate = true;
 
-    // What fire can shoot down (missiles and drones) is listed for point defence while it flies.
-    void OnEnable()
-    {
-        FlyItemManager.Instance.AddFlyItem(this);
-    }
-
-    void OnDisable()
-    {
-        FlyItemManager.Instance.RemoveFlyItem(this);
-    }
-
     public override void InitParameter(
         Vector3 position,
         Vector3 direction,

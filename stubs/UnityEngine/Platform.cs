@@ -23,15 +23,17 @@ namespace UnityEngine
         public Vector2 position { get; set; }
     }
 
-    // The host sets the state between frames (SetKey, SetMouseButton, mousePosition, mouseScrollDelta); EngineLoop.RunFrame
+    // The host sets the state between frames (SetKey, SetMouseButton, mousePosition, mouseScrollDelta, SetTouches); EngineLoop.RunFrame
     // turns it into per-frame transitions, so GetKeyDown/GetKeyUp are true only in the first frame after a change.
     public static class Input
     {
         static HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Prev = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>(), s_Up = new HashSet<KeyCode>();
         public static Vector3 mousePosition { get; set; }
         public static Vector2 mouseScrollDelta { get; set; }
-        public static int touchCount { get { return 0; } }
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+        static Touch[] s_Touches = new Touch[0];
+        public static int touchCount { get { return s_Touches.Length; } }
+        public static Touch GetTouch(int index) { if (index < 0 || index >= s_Touches.Length) throw new ArgumentException("Index out of bounds."); return s_Touches[index]; }
+        public static void SetTouches(params Touch[] touches) { s_Touches = touches; }
         public static void SetKey(KeyCode key, bool down) { if (down) s_Held.Add(key); else s_Held.Remove(key); }
         public static void SetMouseButton(int button, bool down) { SetKey(KeyCode.Mouse0 + button, down); }
         internal static void BeginFrame()
