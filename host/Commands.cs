@@ -93,7 +93,15 @@ public class Commands
                 break;
             case "quit":
                 Quit = true;
-                Click("Main.OnQuitClicked", new string[0]);
+                // Outside the menu there is no quit button: the window just closes.
+                if (Object.FindObjectOfType<global::Main>())
+                {
+                    Click("Main.OnQuitClicked", new string[0]);
+                }
+                else
+                {
+                    Application.Quit();
+                }
                 break;
             default:
                 throw new ArgumentException("unknown command '" + line + "' (scene NAME, click TYPE[#N].METHOD [ARG...], text TYPE[#N].FIELD VALUE, key NAME [N], mouse X Y|OBJECT, frames N, join [NAME], quit)");
