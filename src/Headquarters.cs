@@ -84,7 +84,7 @@ public class Headquarters : MonoBehaviour
             float distance = (child.transform.position - me.transform.position).magnitude;
             if (distance > 20.0f)
             {
-                return;
+                continue;
             }
 
             supportList.Add(new ArmTarget(child.gameObject, distance));
@@ -153,7 +153,7 @@ public class Headquarters : MonoBehaviour
             float distance = (child.transform.position - target.transform.position).magnitude;
             if (distance > ship.m_ShipStruct.DetectRange * 3.0f)
             {
-                return;
+                continue;
             }
 
             supportList.Add(new ArmTarget(child.gameObject, distance));

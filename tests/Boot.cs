@@ -10,6 +10,8 @@ static class Boot
     public static Commands Start()
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
+        // The same draws each run, so fights and rolls are repeatable.
+        UnityEngine.Random.InitState(1);
         Scenes.Start(dir);
         Commands commands = new Commands();
         commands.Frames(1);
