@@ -156,8 +156,9 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineLoop.s_Objects.Where(g => g && g.activeInHierarchy && g.m_Tag == tag).ToArray(); }
+        public static GameObject FindGameObjectWithTag(string tag) { return EngineLoop.s_Objects.FirstOrDefault(g => HasTag(g, tag)); }
+        public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineLoop.s_Objects.Where(g => HasTag(g, tag)).ToArray(); }
+        static bool HasTag(GameObject g, string tag) { return g && g.m_Tag == tag && g.activeInHierarchy; }
     }
 
     public class Component : Object
