@@ -138,6 +138,14 @@ public class Commands
             player?.CmdSetPlayer(name, message);
             player?.CmdChangeReadyState(true);
         });
+        // Back in the room after a fight, it readies again.
+        other.onScene = s => other.Run(() =>
+        {
+            if (s == ((NetworkRoomManager)NetworkManager.singleton).RoomScene)
+            {
+                other.localPlayer?.GetComponent<PlayerNetwork>()?.CmdChangeReadyState(true);
+            }
+        });
         Others.Add(other);
     }
 

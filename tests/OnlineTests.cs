@@ -131,6 +131,13 @@ public class OnlineTests : IDisposable
         Fight();
         Assert.Equal("OnlineFight", Scene);
         Assert.True(Manager.GetComponent<RoomListFindout>().isPlaying);
+        // Back in the room nobody here is ready; Bob readies again, and a second round starts.
+        c.Run("click OnlineFight.OnBackClicked");
+        c.Frames(1);
+        Assert.False(Slot(0).readyToBegin);
+        Assert.Contains("[Toast] 还有人没有准备！", c.Run("click RoomPlayersPanel.OnStartClicked"));
+        Fight();
+        Assert.Equal("OnlineFight", Scene);
     }
 
     [Fact]
@@ -154,7 +161,7 @@ public class OnlineTests : IDisposable
         c.Run("click OnlineFight.OnBackClicked");
         c.Frames(1);
         Assert.Equal("OnlineRoom", Scene);
-        Assert.False(Slot(0).m_IsDeath || Slot(1).m_IsDeath || Slot(1).readyToBegin || Manager.GetComponent<RoomListFindout>().isPlaying);
+        Assert.False(Slot(0).m_IsDeath || Slot(1).m_IsDeath || Slot(0).readyToBegin || Manager.GetComponent<RoomListFindout>().isPlaying);
         c.Run("click OnlineRoom.OnBackClicked");
         Assert.Equal("Main", Scene);
         Assert.False(Slot(0).readyToBegin);

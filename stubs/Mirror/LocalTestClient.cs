@@ -19,12 +19,14 @@ public class LocalTestClient
     // what the game does on that machine: in OnClientConnect (send its ship) and once for each new local player, as OnStartLocalPlayer (upload its name)
     public Action<LocalTestClient> onConnect;
     public Action<NetworkIdentity> onLocalPlayer;
+    // what the game does on that machine after each scene it loads (the player readies again back in the room)
+    public Action<string> onScene;
     readonly HashSet<NetworkIdentity> started = new HashSet<NetworkIdentity>();
     bool connected;
 
     static LocalTestClient()
     {
-        handlers.Register<SceneMessage>((c, m) => { c.log.Add("scene " + m.sceneName); c.SceneLoaded(); });
+        handlers.Register<SceneMessage>((c, m) => { c.log.Add("scene " + m.sceneName); c.SceneLoaded(); c.onScene?.Invoke(m.sceneName); });
         handlers.Register<NotReadyMessage>((c, m) => { c.ready = false; c.log.Add("not ready"); });
         handlers.Register<SpawnMessage>((c, m) => c.OnSpawn(m));
         handlers.Register<ObjectSpawnStartedMessage>((c, m) => { });
