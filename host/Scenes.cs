@@ -14,26 +14,27 @@ namespace Host;
 
 public static class Scenes
 {
-    // Each scene: its roots ("-Type" starts inactive, the game shows it; "A+B" puts B beside A), after ":" the enemy fleet.
+    // Each scene: its roots ("-Type" starts inactive, the game shows it; "A+B" puts B beside A), then after ":" the enemy fleet, the player's side
+    // and the ship the scene puts under the player's control (a ship "Name@Y" stands at that distance ahead; "~Name" has no pilot: a still, unarmed target; ore stones are targets too).
     static readonly Dictionary<string, string> Table = @"
 Main=Main Shop+Image MenuTab WeaponFilterPanel BlindBox ShipSwitchPanel -ShipDescriptionPanel -WeaponDescriptionPanel -WeaponSwitchPanel EditorMode ShipConfig Control -WeaponGroupPanel LicensePanel -LicenseBook -ActorPanel SettingPanel StockPanel NumberLine -NumberBoxChooseLine LotteryLastTermPanel MineFiledPanel BattlePanel -RobbyPanel LogsPanel -AndroidControlePanel SoundsPlayer SpeakPronounce+PronounceCore
 RandomFight=RandomLevel
-BattleLevel1=BattleLevel1:Byte Byte
-BattleLevel2=BattleLevel2:Byte Byte
-BattleLevel3=BattleLevel3:Cat Byte Byte
-BattleLevel4=BattleLevel4:Byte Byte Cat
-BattleLevel5=BattleLevel5:Hammer Cat Byte
-BattleLevel6=BattleLevel6:HugeBear Hammer Cat
+BattleLevel1=BattleLevel1:VegetableBird VegetableBird VegetableBird:First First
+BattleLevel2=BattleLevel2:Cat Cat:AmyDonkey
+BattleLevel3=BattleLevel3:Rider:First
+BattleLevel4=BattleLevel4:Byte Byte Byte Rider Rider:OutPost
+BattleLevel5=BattleLevel5:MiddleOutpost Sepia IntenseFall
+BattleLevel6=BattleLevel6:Cat Hammer Byte Byte:Tank Guardian Rider
 No23=No23
 MoveExaminationD=ExaminationMove
-MoveExaminationC=ExaminationMove
-MoveExaminationB=ExaminationMove
-ShotExaminationD=ExaminationShot:Byte Byte Byte
-ShotExaminationC=ExaminationShot:Cat Cat
-ShotExaminationB=ExaminationShot:Hammer Hammer
+MoveExaminationC=ExaminationMove:::AmyDonkey
+MoveExaminationB=ExaminationMove:Byte::Valhalla
+ShotExaminationD=ExaminationShot:~VegetableBird@12 ~VegetableBird@16
+ShotExaminationC=ExaminationShot:Cat::AmyDonkey
+ShotExaminationB=ExaminationShot:~Tank@20 ~Tank@30::Valhalla
 RealFightExaminationD=ExaminationRealFight:Byte Byte
-RealFightExaminationC=ExaminationRealFight:Cat Byte Byte
-RealFightExaminationB=ExaminationRealFight:HugeBear Cat
+RealFightExaminationC=ExaminationRealFight:First First First::AmyDonkey
+RealFightExaminationB=ExaminationRealFight:Byte@30 Cat@55 Hammer@80::Valhalla
 OnlineFight=OnlineFight LogsPanel
 OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Split('\n').Select(l => l.Trim().Split('=')).ToDictionary(l => l[0], l => l[1]);
     // The roots of a fight scene besides its level (added where the scene does not list Control).
@@ -114,7 +115,7 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
         Level level = made.OfType<Level>().FirstOrDefault();
         if (level)
         {
-            WireLevel(level, scene, spec.Skip(1).SelectMany(f => f.Split(' ')).ToArray());
+            WireLevel(level, scene, spec.Skip(1).Select(f => f.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Concat(Enumerable.Repeat(new string[0], 3)).ToArray());
         }
         foreach (Component c in made)
         {
@@ -255,17 +256,35 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
         hq.Target = target;
         for (int i = 0; i < ships.Length; i++)
         {
-            Object.Instantiate(Resources.Load<GameObject>("Perfabs/Ships/Common/" + ships[i]), new Vector3(x + 6 * i - 3 * (ships.Length - 1), y), Quaternion.Euler(0, 0, angle), hq.transform);
+            string[] at = ships[i].TrimStart('~').Split('@');
+            GameObject ship = Object.Instantiate(Resources.Load<GameObject>(ShipPath(at[0])), new Vector3(x + 6 * i - 3 * (ships.Length - 1), at.Length > 1 ? float.Parse(at[1]) : y), Quaternion.Euler(0, 0, angle), hq.transform);
+            if (ship.GetComponent<Driver>())
+            {
+                ship.GetComponent<Driver>().enabled = ships[i][0] != '~';
+            }
         }
         return hq;
     }
 
-    static void WireLevel(Level level, string scene, string[] enemies)
+    static string ShipPath(string name) => new[] { "Ships/Common", "Ships/Station", "Ships/NetWorkFriend", "Stones/Level1" }.Select(d => "Perfabs/" + d + "/" + name).FirstOrDefault(p => Resources.Load<GameObject>(p).GetComponent<Ship>()) ?? throw new ArgumentException("no ship " + name);
+
+    static void WireLevel(Level level, string scene, string[][] spec)
     {
         Transform lt = level.transform;
         string enemy = InfluenceMG.INFLUENCE_FIRE_STAR, player = InfluenceMG.INFLUENCE_PLAYER;
         level.BornPoint = Child("BornPoint", lt);
-        level.TargetObj = enemies.Length > 0 ? Fleet(enemy, level is ExaminationShot ? null : level.BornPoint, 0, 30, 180, enemies).gameObject : Child("TargetObj", lt);
+        // The move exam's ships guard the lane from beyond its far wall; elsewhere they are the fleet to beat.
+        Headquarters enemies = spec[0].Length > 0 ? Fleet(enemy, level is ExaminationShot ? null : level.BornPoint, level is ExaminationMove ? 18 : 0, level is ExaminationMove ? 40 : 30, 180, spec[0]) : null;
+        level.TargetObj = enemies && !(level is ExaminationMove) ? enemies.gameObject : Child("TargetObj", lt);
+        Headquarters friends = spec[1].Length > 0 ? Fleet(player, level.TargetObj, 0, -6, 0, spec[1]) : null;
+        Ship first = friends ? friends.GetComponentInChildren<Ship>(true) : null;
+        if (spec[2].Length > 0)
+        {
+            // The exam's own ship, fitted, under the player's control.
+            Ship mine = Object.Instantiate(Resources.Load<GameObject>(ShipPath(spec[2][0])), level.BornPoint.transform.position, Quaternion.identity).GetComponent<Ship>();
+            mine.m_WeaponSlots.ForEach(slot => slot.hasFixedWeapon());
+            s_Shared.OfType<Control>().First().ControlShp = mine;
+        }
         switch (level)
         {
             case RandomLevel r:
@@ -277,14 +296,16 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
                 level.TargetObj = r.m_EnemyTeam.gameObject;
                 break;
             case BattleLevel2 b:
+                // The cargo ship heads for the far point.
                 b.ProtectTarget = Child("ProtectTarget", lt, 0, 80);
-                b.ProtectShip = Fleet(player, b.ProtectTarget, 6, -4, 0, "AmyDonkey").GetComponentInChildren<Ship>(true);
+                friends.Target = b.ProtectTarget;
+                b.ProtectShip = first;
                 break;
             case BattleLevel3 b:
-                b.Brother = Fleet(player, level.TargetObj, 6, -4, 0, "Cat").GetComponentInChildren<Ship>(true);
+                b.Brother = first;
                 break;
             case BattleLevel4 b:
-                b.ProtectShip = Fleet(player, null, 6, -4, 0, "AmyDonkey").GetComponentInChildren<Ship>(true);
+                b.ProtectShip = first;
                 break;
             case MineFiledLevel m:
                 // The recycle region round the born point; the field's stones in front of it.
@@ -296,13 +317,25 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
                 }
                 break;
             case ExaminationMove e:
-                // A lane between two walls from the born point to the destination, a speed pad on the way.
+                // A lane between walls from the born point to the destination, a speed pad on the way: with a 90 degree turn, or
+                // straight for the cargo (C) that the ship pushes to the destination and must not lose.
+                bool cargo = scene.EndsWith("C");
+                float[][] walls = cargo ? new[] { new float[] { -10, 25, 2, 60 }, new float[] { 10, 25, 2, 60 } }
+                    : new[] { new float[] { -5, 9, 2, 30 }, new float[] { 11, 23, 34, 2 }, new float[] { 5, 4, 2, 20 }, new float[] { 16, 13, 24, 2 } };
+                foreach (float[] w in walls)
+                {
+                    Set(Collider(Child("Wall", lt, w[0], w[1]), w[2], w[3], false).AddComponent(Find("ExaminationMoveField")), "m_Boss", e);
+                }
+                Collider(Child("SpeedPad", lt, 0, 10), 6, 2, true).AddComponent<AddSpeedPanel>();
+                e.m_Destination = cargo ? Collider(Child("Destination", lt, 0, 50), 18, 4, true) : Collider(Child("Destination", lt, 24, 18), 4, 8, true);
+                Component goal = e.m_Destination.AddComponent(Find("ExaminationMoveDestination"));
+                Set(goal, "m_Boss", e);
                 e.m_ExaminationPlace = e.m_ProtectedObject = level.TargetObj;
-                Set(Collider(Child("WallLeft", lt, -10, 25), 2, 60, false).AddComponent(Find("ExaminationMoveField")), e);
-                Set(Collider(Child("WallRight", lt, 10, 25), 2, 60, false).AddComponent(Find("ExaminationMoveField")), e);
-                Collider(Child("SpeedPad", lt, 0, 20), 6, 2, true).AddComponent<AddSpeedPanel>();
-                e.m_Destination = Collider(Child("Destination", lt, 0, 50), 18, 4, true);
-                Set(e.m_Destination.AddComponent(Find("ExaminationMoveDestination")), e);
+                if (cargo)
+                {
+                    e.m_ProtectedObject = Object.Instantiate(Resources.Load<GameObject>("Perfabs/Stones/Level1/Fe"), new Vector3(0, 4), Quaternion.identity, lt);
+                    Set(goal, "m_CheckObj", e.m_ProtectedObject);
+                }
                 break;
             case OnlineRoom _:
                 // The lobby is no stage: no ship placed, no win or loss, no fight screen.
@@ -333,5 +366,5 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
         return go;
     }
 
-    static void Set(Component c, Examination boss) => c.GetType().GetField("m_Boss").SetValue(c, boss);
+    static void Set(Component c, string field, object value) => c.GetType().GetField(field).SetValue(c, value);
 }

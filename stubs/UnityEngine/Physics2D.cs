@@ -180,7 +180,31 @@ namespace UnityEngine
             foreach (KeyValuePair<(Collider2D, Collider2D), bool> p in old)
                 if (!now.ContainsKey(p.Key) && !now.ContainsKey((p.Key.Item2, p.Key.Item1))) Dispatch(p.Key.Item1, p.Key.Item2, p.Value, "Exit");
             foreach (KeyValuePair<(Collider2D, Collider2D), bool> p in now)
-                if (!p.Value) Push(body[p.Key.Item1], body[p.Key.Item2]);
+                if (!p.Value)
+                {
+                    Collider2D a = p.Key.Item1, b = p.Key.Item2;
+                    if (body[a] == null) Block(body[b], poly[a], poly[b]);
+                    else if (body[b] == null) Block(body[a], poly[b], poly[a]);
+                    else Push(body[a], body[b]);
+                }
+        }
+        // A collider with no body is static: a dynamic body in it is moved out along the shallowest axis and stops going in.
+        static void Block(Rigidbody2D body, Vector2[] wall, Vector2[] shape)
+        {
+            if (body.bodyType != RigidbodyType2D.Dynamic) return;
+            Vector2 n = Vector2.zero;
+            float depth = float.MaxValue;
+            foreach (Vector2[] poly in new[] { wall, shape })
+                for (int i = 0; i < poly.Length; i++)
+                {
+                    Vector2 e = poly[(i + 1) % poly.Length] - poly[i], axis = new Vector2(e.y, -e.x).normalized;
+                    float d = Math.Min(wall.Max(v => Vector2.Dot(v, axis)) - shape.Min(v => Vector2.Dot(v, axis)), shape.Max(v => Vector2.Dot(v, axis)) - wall.Min(v => Vector2.Dot(v, axis)));
+                    if (d < depth) { depth = d; n = axis; }
+                }
+            if (Vector2.Dot(shape.Aggregate(Vector2.zero, (c, v) => c + v) - wall.Aggregate(Vector2.zero, (c, v) => c + v), n) < 0f) n = -n;
+            body.position += n * depth;
+            float into = Vector2.Dot(body.velocity, n);
+            if (into < 0f) body.velocity -= n * into;
         }
         // The only response: two dynamic bodies closing in on each other stop closing along the line of their centres, momentum
         // kept (a ship pushes a stone).
