@@ -69,6 +69,14 @@ public class BattleTests
         return One<Level>();
     }
 
+    // Level 1 without the patrol ships on the player's side: the player alone against the three ships.
+    static Level Alone(Commands c)
+    {
+        Level level = Start(c, 1);
+        Object.DestroyImmediate(Object.FindObjectsOfType<Headquarters>().Single(h => h.Influence == InfluenceMG.INFLUENCE_PLAYER).gameObject);
+        return level;
+    }
+
     [Fact]
     public void RandomFightIsWonWhenTheEnemyFleetIsGoneAndPaysTheSpoilsOfEachKill()
     {
@@ -106,7 +114,7 @@ public class BattleTests
     public void PlayersDeathLosesTheLevelWarnsBeforeAndMayCostTheFittedWeapons()
     {
         Commands c = Pilot();
-        Level level = Start(c, 1);
+        Level level = Alone(c);
         Ship me = Me;
         Array.ForEach(me.m_WeaponSlots.Where(s => s.m_Weapon != null).ToArray(), s => s.m_Weapon.m_DropRate = 4);
         bool warned = false;
@@ -180,7 +188,7 @@ public class BattleTests
     public void PilotIsSentAtTheTargetChasesFightsRetreatsAndComesBack()
     {
         Commands c = Pilot();
-        Level level = Start(c, 1);
+        Level level = Alone(c);
         Disarm(level.TargetObj);
         Driver byte0 = Ships(level.TargetObj)[0].GetComponent<Driver>();
         Assert.Equal((Driver.State.STATE_MOVE, level.BornPoint), (byte0.m_CurrentState, byte0.Target));
@@ -252,7 +260,7 @@ public class BattleTests
         c.Run("click WeaponGroupItem#1.OnGroupClicked 3");
         c.Run("click ShipConfig.onGroupClicked");
 
-        Level level = Start(c, 1);
+        Level level = Alone(c);
         FightPanel panel = level.FightPanel;
         Assert.Equal(Me, panel.Ship);
         Assert.Equal((3, 1, false), (panel.m_Group1.transform.childCount, panel.m_Group3.transform.childCount, panel.m_Group2.activeSelf));

@@ -1,3 +1,4 @@
+using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -17,8 +18,11 @@ public class ExamTests
         Assert.Equal(Vector3.zero, Me.transform.position);
         Assert.False(One<Control>().enabled || One<Control>().m_AndroidControlePanel.activeSelf);
 
+        // Up the lane, a right turn of 90 degrees, on to the destination.
         c.Run("click ExaminationMove.OnStart");
-        Assert.True(Until(c, () => !exam.enabled, 1500, "W"));
+        c.Run("key W 200");
+        c.Run("key D 33");
+        Assert.True(Until(c, () => !exam.enabled, 500, "W"));
         Assert.True(exam.ShutPanel.SucceedL.gameObject.activeSelf);
         c.Run("scene Main");
         Assert.Equal(new[] { 2, 0, 0 }, LicenceD);
@@ -26,7 +30,7 @@ public class ExamTests
     }
 
     [Fact]
-    public void ShotExamFailsOnTimeAndPassesWhenTheTargetsAreDown()
+    public void ShotExamFailsOnTime()
     {
         Commands c = Pilot();
         Player.Instance.DriveLicenseState[4, 0] = 1;
@@ -39,22 +43,40 @@ public class ExamTests
         Assert.Equal(Color.red, exam.m_TimeCountL.color);
         c.Run("scene Main");
         Assert.Equal(new[] { 1, 0, 0 }, LicenceD);
+    }
 
-        c.Run("click LicensePanel.OnShotExamninationStart");
-        exam = One<ExaminationShot>();
-        c.Run("click ExaminationShot.OnStart");
-        Disarm(exam.TargetObj);
-        Me.DamageMultiply = 20;
-        c.Run("key W 340");
-        Assert.True(Until(c, () => !exam.enabled, 1200, "J"));
-        Assert.True(exam.ShutPanel.SucceedL.gameObject.activeSelf);
-        c.Run("scene Main");
-        Assert.Equal(1, LicenceD[0]);
-        Assert.InRange(LicenceD[1], 1, 2);
+    // From a fresh profile, by play alone: the starting weapons fitted, the three D exams passed, then campaign level 1 won.
+    [Fact]
+    public void ANewPilotEarnsTheDLicenceAndWinsTheFirstLevelByPlay()
+    {
+        Commands c = Boot.Start();
+        foreach (string fit in new[] { "WeaponSlot1 1", "WeaponSlot2 1", "WeaponSlotLeft 0", "WeaponSlotRight 0" })
+        {
+            c.Run("mouse " + fit.Split(' ')[0]);
+            c.Run("click WeaponSwitchPanel.OnItemClicked " + fit.Split(' ')[1]);
+            c.Run("click WeaponSwitchPanel.OnEquipClicked");
+        }
+        string[][] plays =
+        {
+            new[] { "click LicensePanel.OnMoveExaminationStart", "click ExaminationMove.OnStart", "key W 200", "key D 33", "key W 500" },
+            // The nearer target first, then closer in to the second, the skill's wing guns on.
+            new[] { "click LicensePanel.OnShotExamninationStart", "click ExaminationShot.OnStart", "key W 170", "key Space 1", "key J 400", "key W 60", "key J 800" },
+            // Turned away, the Bytes are outrun until the time is up.
+            new[] { "click LicensePanel.OnRealFightExaminationStart", "click ExaminationRealFight.OnStart", "key A 75", "key W 1500" },
+            new[] { "click ShipSwitchItem.onSelectedClicked", "click BattlePanel.OnStartLevel", "key W 200", "key Space 1", "key J 1500" },
+        };
+        foreach (string[] play in plays)
+        {
+            string shown = string.Concat(play.Select(c.Run));
+            Assert.True(shown.Contains("LevelShutPanel/SucceedL"), play[0] + shown);
+            c.Run("scene Main");
+        }
+        Assert.Equal(Driver.DriveLevel.LEVEL_D, Player.Instance.m_DriveLevel);
+        Assert.Equal(2, Player.Instance.m_BattleLevel);
     }
 
     [Fact]
-    public void RealFightHoldsTimeUntilItsStartAndOutlastedRaisesTheGrade()
+    public void RealFightHoldsTimeUntilItsStartAndIsLostWithTheShip()
     {
         Commands c = Pilot();
         Player.Instance.m_DriveLevel = Driver.DriveLevel.LEVEL_NULL;
@@ -66,13 +88,12 @@ public class ExamTests
         c.Frames(50);
         Assert.Equal(enemy, exam.TargetObj.transform.GetChild(0).position);
 
+        // Waiting where it was born, the First is caught by both Bytes.
         c.Run("click ExaminationRealFight.OnStart");
-        Disarm(exam.TargetObj);
         Assert.True(Until(c, () => !exam.enabled, 1600));
-        Assert.True(exam.ShutPanel.SucceedL.gameObject.activeSelf);
-        Assert.False(exam.TargetObj.activeSelf);
+        Assert.True(exam.ShutPanel.LoseL.gameObject.activeSelf);
         c.Run("scene Main");
-        Assert.Equal(new[] { 1, 1, 1 }, LicenceD);
-        Assert.Equal(Driver.DriveLevel.LEVEL_D, Player.Instance.m_DriveLevel);
+        Assert.Equal(new[] { 1, 1, 0 }, LicenceD);
+        Assert.Equal(Driver.DriveLevel.LEVEL_NULL, Player.Instance.m_DriveLevel);
     }
 }

@@ -11,12 +11,13 @@ public class WeaponTests
     Commands c;
     Ship me, foe, foe2;
 
-    // BattleLevel1 with the pilots off: the player's First (1000 structure) at the origin facing up, a Byte (800)
+    // The D real fight exam, started, with the pilots off: the player's First (1000 structure) at the origin facing up, a Byte (800)
     // straight ahead at distance, its wingman far off; only the player may fire.
     void Fight(float distance)
     {
         c = Boot.Start();
-        c.Run("scene BattleLevel1");
+        c.Run("scene RealFightExaminationD");
+        c.Run("click ExaminationRealFight.OnStart");
         me = Player.Instance.GetCurrentShip();
         List<Ship> ships = Enumerable.Range(0, ShipManager.Instance.NumShips).Select(ShipManager.Instance.GetShip).ToList();
         foe = ships.First(s => s != me);
