@@ -179,7 +179,7 @@ public class BattleTests
         Assert.True(level.enabled);
         Assert.True(Until(c, () => !level.enabled, 200));
         Assert.True(level.ShutPanel.SucceedL.gameObject.activeSelf);
-        Assert.Equal(3, Ships(level.TargetObj).Length);
+        Assert.Equal(5, Ships(level.TargetObj).Length);
         c.Run("scene Main");
         Assert.Equal(5, Player.Instance.m_BattleLevel);
     }
@@ -220,8 +220,10 @@ public class BattleTests
         Ship escort = level.ProtectShip;
         Headquarters hq = escort.transform.parent.GetComponent<Headquarters>();
         Driver driver = escort.GetComponent<Driver>();
+        // The outpost cannot move, but its fleet sends it at the enemy like the rest.
         c.Frames(10);
-        Assert.Equal((Driver.State.STATE_IDLE, (GameObject)null), (driver.m_CurrentState, driver.Target));
+        Assert.Equal((Driver.State.STATE_MOVE, level.TargetObj), (driver.m_CurrentState, driver.Target));
+        driver.Target = null;
 
         GameObject enemy = Ships(level.TargetObj)[0].gameObject;
         // An idle ship too far off is passed over; the ships after it are still sent.
