@@ -28,10 +28,10 @@ BattleLevel6=BattleLevel6:Cat Hammer Byte Byte:Tank Guardian Rider
 No23=No23
 MoveExaminationD=ExaminationMove
 MoveExaminationC=ExaminationMove:::AmyDonkey
-MoveExaminationB=ExaminationMove:Byte::Valhalla
+MoveExaminationB=ExaminationMove:Byte@29::Valhalla
 ShotExaminationD=ExaminationShot:~VegetableBird@12 ~VegetableBird@16
-ShotExaminationC=ExaminationShot:Cat::AmyDonkey
-ShotExaminationB=ExaminationShot:~Tank@20 ~Tank@30::Valhalla
+ShotExaminationC=ExaminationShot:~Cat@12::AmyDonkey
+ShotExaminationB=ExaminationShot:~Byte@15 ~Byte@25::Valhalla
 RealFightExaminationD=ExaminationRealFight:Byte Byte
 RealFightExaminationC=ExaminationRealFight:First First First::AmyDonkey
 RealFightExaminationB=ExaminationRealFight:Byte@30 Cat@55 Hammer@80::Valhalla
@@ -273,8 +273,8 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
         Transform lt = level.transform;
         string enemy = InfluenceMG.INFLUENCE_FIRE_STAR, player = InfluenceMG.INFLUENCE_PLAYER;
         level.BornPoint = Child("BornPoint", lt);
-        // The move exam's ships guard the lane from beyond its far wall; elsewhere they are the fleet to beat.
-        Headquarters enemies = spec[0].Length > 0 ? Fleet(enemy, level is ExaminationShot ? null : level.BornPoint, level is ExaminationMove ? 18 : 0, level is ExaminationMove ? 40 : 30, 180, spec[0]) : null;
+        // The move exam's ships wait beyond its far wall and the shot exam's where they stand; elsewhere the fleet comes at the born point.
+        Headquarters enemies = spec[0].Length > 0 ? Fleet(enemy, level is ExaminationShot || level is ExaminationMove ? null : level.BornPoint, level is ExaminationMove ? 18 : 0, level is ExaminationMove ? 40 : 30, 180, spec[0]) : null;
         level.TargetObj = enemies && !(level is ExaminationMove) ? enemies.gameObject : Child("TargetObj", lt);
         Headquarters friends = spec[1].Length > 0 ? Fleet(player, level.TargetObj, 0, -6, 0, spec[1]) : null;
         Ship first = friends ? friends.GetComponentInChildren<Ship>(true) : null;
