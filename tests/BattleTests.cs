@@ -148,6 +148,41 @@ public class BattleTests
         Assert.Contains("[Toast]", c.Run("click BattlePanel.SelectLevel 3"));
     }
 
+    // From a profile a player can hold there, each later level won by play: a C licence and a bought Rider with two railguns
+    // (level 2: it draws the Cats off the cargo ship), then a B licence and a bought Tank.
+    [Theory]
+    [InlineData(2, "Rider", "key Space 1", "key W 120", "key D 40", "key W 600", "key Space 1", "key W 1500")]
+    [InlineData(3, "Rider", "key W 100", "key J 900")]
+    [InlineData(4, "Tank", "key Q 50", "key S 50", "key J 1500")]
+    [InlineData(5, "Tank", "key J 1800", "key Q 100", "frames 100", "key W 200", "frames 100", "key W 150", "frames 100", "key J 6000")]
+    [InlineData(6, "Tank", "key W 150", "key J 1500", "key W 100", "key J 4500")]
+    public void LaterLevelsAreWonByPlay(int battleLevel, string bought, params string[] play)
+    {
+        Commands c = Boot.Start();
+        Player.Instance.m_DriveLevel = bought == "Tank" ? Driver.DriveLevel.LEVEL_B : Driver.DriveLevel.LEVEL_C;
+        for (int grade = (int)Player.Instance.m_DriveLevel; grade <= 4; grade++)
+        {
+            Player.Instance.DriveLicenseState[grade, 0] = Player.Instance.DriveLicenseState[grade, 1] = Player.Instance.DriveLicenseState[grade, 2] = 1;
+        }
+        Ship ship = Object.Instantiate(Resources.Load<GameObject>("Perfabs/Ships/Common/" + bought)).GetComponent<Ship>();
+        Player.Instance.addShip(ship);
+        foreach (WeaponSlot slot in ship.m_WeaponSlots)
+        {
+            slot.m_PerloadWeapon = bought == "Rider" ? "WEAPON_SMALL_KINETICS_RAILGUN_S40" : slot.m_PerloadWeapon;
+            slot.equipPerloadWeapon();
+        }
+        ship.gameObject.SetActive(false);
+        Player.Instance.SelectShip = 1;
+        Player.Instance.m_BattleLevel = battleLevel;
+        Player.Instance.save();
+        c.Run("scene Main");
+
+        string shown = c.Run("click BattlePanel.SelectLevel " + battleLevel) + c.Run("click BattlePanel.OnStartLevel") + string.Concat(play.Select(c.Run));
+        Assert.Contains("LevelShutPanel/SucceedL", shown);
+        c.Run("scene Main");
+        Assert.Equal(battleLevel + 1, Player.Instance.m_BattleLevel);
+    }
+
     [Fact]
     public void EscortIsWonWhenTheMerchantReachesItsGoalAndLostWithIt()
     {

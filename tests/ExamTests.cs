@@ -75,6 +75,38 @@ public class ExamTests
         Assert.Equal(2, Player.Instance.m_BattleLevel);
     }
 
+    // With the D licence, the C exams flown in the scene's AmyDonkey, then the B exams in its Valhalla, each passed by play.
+    [Fact]
+    public void CAndBLicencesAreEarnedByPlayInTheExamsOwnShips()
+    {
+        Commands c = Pilot();
+        Player.Instance.DriveLicenseState[4, 0] = Player.Instance.DriveLicenseState[4, 1] = Player.Instance.DriveLicenseState[4, 2] = 1;
+        Player.Instance.save();
+        string[][] plays =
+        {
+            // The cargo stone pushed straight up the lane; the still Cat from close in; three Firsts outlasted behind the skill's shield.
+            new[] { "C", "Move", "key W 1000" },
+            new[] { "C", "Shot", "key W 100", "key J 1300" },
+            new[] { "C", "RealFight", "frames 250", "key Space 1", "key J 1300" },
+            // The big ship eased round the turn; its drones launched at the targets; backing off while they fight.
+            new[] { "B", "Move", "key W 150", "frames 150", "key W 100", "frames 50", "key D 115", "key W 515" },
+            new[] { "B", "Shot", "key K 1500" },
+            new[] { "B", "RealFight", "key K 100", "key S 200", "key K 100", "key S 200", "key K 100", "key S 200", "key K 100", "key S 200", "key K 100", "key S 200", "key K 100", "key S 200" },
+        };
+        foreach (string[] play in plays)
+        {
+            c.Run("click LicensePanel.OnLicense" + play[0] + "Clicked");
+            string method = play[1] == "Shot" ? "OnShotExamninationStart" : "On" + play[1] + "ExaminationStart";
+            string shown = c.Run("click LicensePanel." + method) + c.Run("click Examination" + play[1] + ".OnStart");
+            Assert.Equal(play[0] == "C" ? "AmyDonkey" : "Valhalla", Me.GetType().Name);
+            shown += string.Concat(play.Skip(2).Select(c.Run));
+            Assert.True(shown.Contains("LevelShutPanel/SucceedL"), string.Join(" ", play));
+            c.Run("scene Main");
+        }
+        Assert.Equal(Driver.DriveLevel.LEVEL_B, Player.Instance.m_DriveLevel);
+        Assert.Single(Player.Instance.m_Ships);
+    }
+
     [Fact]
     public void RealFightHoldsTimeUntilItsStartAndIsLostWithTheShip()
     {
