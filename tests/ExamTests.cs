@@ -29,6 +29,24 @@ public class ExamTests
         Assert.Equal(Driver.DriveLevel.LEVEL_NULL, Player.Instance.m_DriveLevel);
     }
 
+    // The lane's walls have no body: they stop the ship, and each new crash counts; the third fails the exam.
+    [Fact]
+    public void MoveExamWallsStopTheShipAndTheThirdCrashFails()
+    {
+        Commands c = Boot.Start();
+        c.Run("click LicensePanel.OnMoveExaminationStart");
+        ExaminationMove exam = One<ExaminationMove>();
+        c.Run("click ExaminationMove.OnStart");
+        Assert.EndsWith("m_CollisionCountL: 1/3", c.Run("key W 400").Split('\n').First(l => l.Contains("m_CollisionCountL")));
+        Assert.InRange(Me.transform.position.y, 20, 22);
+        Assert.True(Me.GetComponent<Rigidbody2D>().velocity.y < 0.1f);
+        c.Run("key S 100");
+        c.Run("key W 150");
+        c.Run("key S 100");
+        Assert.Contains("LevelShutPanel/LoseL", c.Run("key W 150"));
+        Assert.Equal("3/3", exam.m_CollisionCountL.text);
+    }
+
     [Fact]
     public void ShotExamFailsOnTime()
     {
