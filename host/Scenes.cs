@@ -15,7 +15,7 @@ namespace Host;
 public static class Scenes
 {
     // Each scene: its roots ("-Type" starts inactive, the game shows it; "A+B" puts B beside A), then after ":" the enemy fleet, the player's side
-    // and the ship the scene puts under the player's control (a ship "Name@Y" stands at that distance ahead; "~Name" has no pilot: a still, unarmed target; ore stones are targets too).
+    // and the ship the scene puts under the player's control (a ship "Name@Y" stands at that distance ahead; "~Name" has no pilot: a still, unarmed target).
     static readonly Dictionary<string, string> Table = @"
 Main=Main Shop+Image MenuTab WeaponFilterPanel BlindBox ShipSwitchPanel -ShipDescriptionPanel -WeaponDescriptionPanel -WeaponSwitchPanel EditorMode ShipConfig Control -WeaponGroupPanel LicensePanel -LicenseBook -ActorPanel SettingPanel StockPanel NumberLine -NumberBoxChooseLine LotteryLastTermPanel MineFiledPanel BattlePanel -RobbyPanel LogsPanel -AndroidControlePanel SoundsPlayer SpeakPronounce+PronounceCore
 RandomFight=RandomLevel
@@ -258,15 +258,12 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
         {
             string[] at = ships[i].TrimStart('~').Split('@');
             GameObject ship = Object.Instantiate(Resources.Load<GameObject>(ShipPath(at[0])), new Vector3(x + 6 * i - 3 * (ships.Length - 1), at.Length > 1 ? float.Parse(at[1]) : y), Quaternion.Euler(0, 0, angle), hq.transform);
-            if (ship.GetComponent<Driver>())
-            {
-                ship.GetComponent<Driver>().enabled = ships[i][0] != '~';
-            }
+            ship.GetComponent<Driver>().enabled = ships[i][0] != '~';
         }
         return hq;
     }
 
-    static string ShipPath(string name) => new[] { "Ships/Common", "Ships/Station", "Ships/NetWorkFriend", "Stones/Level1" }.Select(d => "Perfabs/" + d + "/" + name).FirstOrDefault(p => Resources.Load<GameObject>(p).GetComponent<Ship>()) ?? throw new ArgumentException("no ship " + name);
+    static string ShipPath(string name) => new[] { "Common", "Station", "NetWorkFriend" }.Select(d => "Perfabs/Ships/" + d + "/" + name).FirstOrDefault(p => Resources.Load<GameObject>(p).GetComponent<Ship>()) ?? throw new ArgumentException("no ship " + name);
 
     static void WireLevel(Level level, string scene, string[][] spec)
     {
@@ -274,7 +271,7 @@ OnlineRoom=OnlineRoom+SceneSwiter Control RoomPlayersPanel LogsPanel".Trim().Spl
         string enemy = InfluenceMG.INFLUENCE_FIRE_STAR, player = InfluenceMG.INFLUENCE_PLAYER;
         level.BornPoint = Child("BornPoint", lt);
         // The move exam's ships wait beyond its far wall and the shot exam's where they stand; elsewhere the fleet comes at the born point.
-        Headquarters enemies = spec[0].Length > 0 ? Fleet(enemy, level is ExaminationShot || level is ExaminationMove ? null : level.BornPoint, level is ExaminationMove ? 18 : 0, level is ExaminationMove ? 40 : 30, 180, spec[0]) : null;
+        Headquarters enemies = spec[0].Length > 0 ? Fleet(enemy, level is ExaminationShot || level is ExaminationMove ? null : level.BornPoint, level is ExaminationMove ? 18 : 0, 30, 180, spec[0]) : null;
         level.TargetObj = enemies && !(level is ExaminationMove) ? enemies.gameObject : Child("TargetObj", lt);
         Headquarters friends = spec[1].Length > 0 ? Fleet(player, level.TargetObj, 0, -6, 0, spec[1]) : null;
         Ship first = friends ? friends.GetComponentInChildren<Ship>(true) : null;

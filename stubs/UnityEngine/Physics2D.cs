@@ -198,7 +198,9 @@ namespace UnityEngine
                 for (int i = 0; i < poly.Length; i++)
                 {
                     Vector2 e = poly[(i + 1) % poly.Length] - poly[i], axis = new Vector2(e.y, -e.x).normalized;
-                    float d = Math.Min(wall.Max(v => Vector2.Dot(v, axis)) - shape.Min(v => Vector2.Dot(v, axis)), shape.Max(v => Vector2.Dot(v, axis)) - wall.Min(v => Vector2.Dot(v, axis)));
+                    (float wmin, float wmax) = Span(wall, axis);
+                    (float smin, float smax) = Span(shape, axis);
+                    float d = Math.Min(wmax - smin, smax - wmin);
                     if (d < depth) { depth = d; n = axis; }
                 }
             if (Vector2.Dot(shape.Aggregate(Vector2.zero, (c, v) => c + v) - wall.Aggregate(Vector2.zero, (c, v) => c + v), n) < 0f) n = -n;
@@ -244,12 +246,18 @@ namespace UnityEngine
             for (int i = 0; i < p.Length; i++)
             {
                 Vector2 e = p[(i + 1) % p.Length] - p[i], n = new Vector2(e.y, -e.x);
-                float pmin = float.MaxValue, pmax = float.MinValue, qmin = float.MaxValue, qmax = float.MinValue;
-                foreach (Vector2 v in p) { float d = Vector2.Dot(n, v); pmin = Math.Min(pmin, d); pmax = Math.Max(pmax, d); }
-                foreach (Vector2 v in q) { float d = Vector2.Dot(n, v); qmin = Math.Min(qmin, d); qmax = Math.Max(qmax, d); }
+                (float pmin, float pmax) = Span(p, n);
+                (float qmin, float qmax) = Span(q, n);
                 if (pmax < qmin || qmax < pmin) return true;
             }
             return false;
+        }
+        // The polygon's extent along n.
+        static (float, float) Span(Vector2[] p, Vector2 n)
+        {
+            float min = float.MaxValue, max = float.MinValue;
+            foreach (Vector2 v in p) { float d = Vector2.Dot(n, v); min = Math.Min(min, d); max = Math.Max(max, d); }
+            return (min, max);
         }
         internal static bool RayHit(Vector2[] p, Vector2 o, Vector2 d, float maxDist, out float tHit, out Vector2 normal)
         {
