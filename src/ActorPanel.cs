@@ -48,13 +48,14 @@ public class ActorPanel : MonoBehaviour
             var character = Commander.Instance.m_Characters[i];
             if(character!=null)
             {
-                // The affix is picked by slot index, not by how many characters came before.
-                // Filled slots 0 and 2 use affixes[0] and affixes[2].
-                m_CharacterL.text += affixes[i] + character.m_Name + "的";
-                if(i != Commander.Instance.m_Characters.Length - 1)
+                // A comma goes between characters only.
+                if(hasCharacter)
                 {
                     m_CharacterL.text += ",";
                 }
+                // The affix is picked by slot index, not by how many characters came before.
+                // Filled slots 0 and 2 use affixes[0] and affixes[2].
+                m_CharacterL.text += affixes[i] + character.m_Name + "的";
                 hasCharacter = true;
             }
         }

@@ -9,6 +9,8 @@ public class Byte : Ship
     public AudioSource m_RageAudio;
     private float m_SpurtTimeCount = 0;
     private float m_SpurtTimeMax = 0.06f;
+    // The speed multiplier from before the rage (a pilot's trait adds to it), which the spurt scales and the end restores.
+    private float m_BaseVelocityMutiple = 1;
 
     // Start is called before the first frame update
 
@@ -32,24 +34,25 @@ public class Byte : Ship
             if (m_DurationTimeCount > m_DurationTimeMax)
             {
                 // Turning looping off lets the particle effect finish its current cycle instead of
-                // cutting it off. Both multipliers return to 1.
+                // cutting it off. The speed multiplier returns to its value before the rage, the shot
+                // multiplier to 1.
                 m_DurationTimeCount = 0;
                 m_IsOpen = false;
                 var main = m_Rage.main;
                 main.loop = false;
-                VelocityMutiple = 1;
+                VelocityMutiple = m_BaseVelocityMutiple;
                 ShotVelocityMutiple = 1;
             }
         }
-        // For the first 0.06 seconds after launch the ship spurts at 30 times normal speed, then
-        // drops back to 1. This overwrites VelocityMutiple every frame while the rage lasts.
+        // For the first 0.06 seconds after launch the ship spurts at 30 times its speed, then
+        // drops back. This overwrites VelocityMutiple every frame while the rage lasts.
         if (m_SpurtTimeCount < (m_SpurtTimeMax))
         {
-            VelocityMutiple = 30;
+            VelocityMutiple = m_BaseVelocityMutiple * 30;
         }
         else
         {
-            VelocityMutiple = 1;
+            VelocityMutiple = m_BaseVelocityMutiple;
         }
         m_SpurtTimeCount += Time.deltaTime;
 
@@ -62,6 +65,7 @@ public class Byte : Ship
         }
         // Shots fly 1.65 times faster for the 6.5-second rage.
         ShotVelocityMutiple = 1.65f;
+        m_BaseVelocityMutiple = VelocityMutiple;
         var main = m_Rage.main;
         main.loop = true;
         m_Rage.Play();

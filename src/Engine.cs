@@ -19,7 +19,7 @@ public class Engine : MonoBehaviour
     {
         // The first application comes after findTargetTime (1 by default). Later intervals are
         // re-rolled between 0.2 and 0.5 each time.
-        currentTime += Time.fixedDeltaTime;
+        currentTime += Time.deltaTime;
         if (currentTime < findTargetTime)
         {
             return;

@@ -70,17 +70,16 @@ public class ExaminationRealFight : Examination
             return;
         }
 
+        // One outcome a frame: a destroyed target wins over the own ship's loss and the time.
         if (TargetObj == null)
         {
             OnSucceed();
         }
-
-        if (m_Control.ControlShp == null)
+        else if (m_Control.ControlShp == null)
         {
             OnLose();
         }
-
-        if (m_TimeCount > m_TimeMax)
+        else if (m_TimeCount > m_TimeMax)
         {
             m_TimeCountL.color = new Vector4(0.2f, 1f, 0.2f, 1f);
             m_Start = false;

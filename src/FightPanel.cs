@@ -36,10 +36,11 @@ public class FightPanel : MonoBehaviour
                     obj.GetComponent<WeaponSlotIcon>().Slot = slot;
                     // WeaponGroup is 1-based. Group 1 maps to m_Group1.
                     int index = slot.WeaponGroup - 1;
-                    // A group is shown only when at least one slot belongs to it.
-                    m_Groups[index].SetActive(true);
-                    if (index < 4)
+                    // A group is shown only when at least one slot belongs to it; a slot outside
+                    // groups 1 to 4 gets no place.
+                    if (index >= 0 && index < 4)
                     {
+                        m_Groups[index].SetActive(true);
                         obj.transform.SetParent(m_Groups[index].transform);
                         // SetParent keeps world scale by default, so scale is reset to 1 under the
                         // group.
@@ -75,6 +76,10 @@ public class FightPanel : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (!m_Ship)
+        {
+            return;
+        }
         // Bars are scaled horizontally by the current-to-maximum ratio of structure and electric.
         float structLineScale = m_Ship.m_ShipStruct.StructurePoint / m_Ship.m_ShipStruct.StructurePointMax;
         float ElectricLineScale = m_Ship.m_ShipStruct.Electric / m_Ship.m_ShipStruct.m_ElectricMax;

@@ -145,7 +145,8 @@ public class Headquarters : MonoBehaviour
             Driver driver = child.GetComponent<Driver>();
             Ship ship = child.GetComponent<Ship>();
 
-            if (driver == null || driver.Target != null)
+            // As in SupportMe, a pilot without a ship is not sent.
+            if (driver == null || ship == null || driver.Target != null)
             {
                 continue;
             }

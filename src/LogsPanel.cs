@@ -71,7 +71,7 @@ public class LogsPanel : MonoBehaviour, IPointerExitHandler, IPointerEnterHandle
         }
         m_ShowTimeCount = 0.0f;
         // Offline, the line is echoed locally because no server will send it back.
-        if (NetworkManager.singleton && !NetworkManager.singleton.isNetworkActive)
+        if (value != "" && (!NetworkManager.singleton || !NetworkManager.singleton.isNetworkActive))
         {
             MessageShow.Instance.Messaage(value);
         }

@@ -97,7 +97,7 @@ public class MineFiledPanel : MonoBehaviour
     // 采矿
     public void OnIntoMineFild()
     {
-        if (!UtilsGame.CheckSelectShip())
+        if (!UtilsGame.CheckSelectShip() || !CheckEntranceTicket())
         {
             return;
         }
@@ -105,6 +105,10 @@ public class MineFiledPanel : MonoBehaviour
     }
     public void OnStartDig()
     {
+        if (!CheckEntranceTicket())
+        {
+            return;
+        }
         m_AccumulativeTime = 0.0f;
         m_IsStart = true;
         m_Tips.SetActive(true);
@@ -122,7 +126,7 @@ public class MineFiledPanel : MonoBehaviour
         {
             return;
         }
-        // The fee only hides the button; entering the field does not check that it was paid.
+        // Paying hides the button, which is what entering and digging check.
         if (Player.Instance.Money < m_CurrentMineFiled.m_EntranceTicketPrice)
         {
             MessageShow.Instance.Messaage("你钱不够~");
@@ -130,5 +134,16 @@ public class MineFiledPanel : MonoBehaviour
         }
         Player.Instance.Money -= m_CurrentMineFiled.m_EntranceTicketPrice;
         m_EntranceTicketB.gameObject.SetActive(false);
+    }
+
+    // The fee is paid once the button is hidden.
+    bool CheckEntranceTicket()
+    {
+        if (m_EntranceTicketB.gameObject.activeSelf)
+        {
+            MessageShow.Instance.Messaage("请先支付入场费。");
+            return false;
+        }
+        return true;
     }
 }

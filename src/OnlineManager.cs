@@ -227,10 +227,10 @@ public class OnlineManager : NetworkRoomManager
                 {
                     ship.GetComponent<NetworkTransform>().clientAuthority = true;
                 }
+                UtilsGame.SpawnInServer(ship.gameObject);
+                player.Networkm_Ship = ship;
+                return ship.gameObject;
             }
-            UtilsGame.SpawnInServer(ship.gameObject);
-            player.Networkm_Ship = ship;
-            return ship.gameObject;
         }
         return null;
     }

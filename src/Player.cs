@@ -154,7 +154,8 @@ public class Player
         }
         m_Ships.Remove(ship);
 
-        if (cur)
+        // Selling or cutting the selected ship itself leaves none selected.
+        if (cur && cur != ship)
         {
             for(int i = 0; i < m_Ships.Count; ++i)
             {
@@ -303,7 +304,8 @@ public class Player
     {
         string content = "";
 
-        if (!File.Exists(ConfigPath))
+        // A save cut off to nothing starts over like a first start.
+        if (!File.Exists(ConfigPath) || new FileInfo(ConfigPath).Length == 0)
         {
             m_Loaded = true; 
             GameObject obj = GameObject.Instantiate(Resources.Load<GameObject>("Perfabs/Ships/Common/First"));

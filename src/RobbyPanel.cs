@@ -89,6 +89,8 @@ public class RobbyPanel : MonoBehaviour
             {
 
                 NetworkManager.singleton.StartHost();
+                m_FindoutDiscovery.roomName = Commander.Instance.m_Name + "'s room";
+                m_FindoutDiscovery.AdvertiseServer();
             }
             catch
             {
@@ -98,9 +100,6 @@ public class RobbyPanel : MonoBehaviour
                 }
                 MessageShow.Instance.Messaage("创建失败，我也不知道为啥！", new Vector4(1, 0, 0, 1));
             }
-            // Advertising runs even if StartHost threw.
-            m_FindoutDiscovery.roomName = Commander.Instance.m_Name + "'s room";
-            m_FindoutDiscovery.AdvertiseServer();
         }
     }
 

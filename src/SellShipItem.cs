@@ -23,7 +23,7 @@ public class SellShipItem : CommodityBase
             }
             m_CommodityShip = value;
             m_NameT.text = m_CommodityShip.m_ShipStruct.m_Name;
-            m_PriceT.text = (m_CommodityShip.m_ShipStruct.m_Price/2f).ToString();
+            m_PriceT.text = (m_CommodityShip.m_ShipStruct.m_Price/2).ToString();
             this.m_Perview.sprite = m_CommodityShip.GetComponent<SpriteRenderer>().sprite;
             m_Perview.preserveAspect = true;
         }
@@ -31,8 +31,7 @@ public class SellShipItem : CommodityBase
 
     public void OnSellClicked()
     {
-        // Integer division here, so an odd price rounds down, while the label above shows the
-        // exact half, e.g. 101 shows 50.5 but pays 50.
+        // Integer division, as on the label: an odd price rounds down, e.g. 101 pays 50.
         Player.Instance.Money += m_CommodityShip.m_ShipStruct.m_Price/2;
         Destroy(this.gameObject);
         // The ship is removed and the player saved right after payment, so money and fleet are

@@ -9,7 +9,8 @@ internal class SettingPanel : MonoBehaviour
     public Slider  UIScaler;
 
     /// <summary>
-    /// Holds the last slider value. Only OnConfrimClicked copies it to the player.
+    /// Holds the player's scale, then the last slider value. Only OnConfrimClicked copies it to the
+    /// player.
     /// </summary>
     private float m_UIScale = -1.0f;
 
@@ -19,6 +20,7 @@ internal class SettingPanel : MonoBehaviour
         EasyOpration.isOn = Player.Instance.m_EasyOperation;
         // The toggle means muted, so it is the inverse of OpenAudio.
         AudioToggle.isOn = !Player.Instance.OpenAudio;
+        m_UIScale = Player.Instance.m_UIScale;
         UIScaler.value = Player.Instance.m_UIScale;
     }
 

@@ -83,11 +83,13 @@ public class ShipDescriptionPanel : MonoBehaviour {
             }
             else
             {
-                // Only these labels are reset; the electric increment, detect range, angle impetus
-                // and purity keep the previous ship's values.
+                m_PurityO.SetActive(false);
                 m_Name2.text = "none";
                 m_StructL.text = "none";
                 m_ElectircL.text = "none";
+                m_ElectircIncrementL.text = "none";
+                m_DetectRangeL.text = "none";
+                m_AngleImpetusL.text = "none";
                 m_MassL.text = "none";
                 m_ImpetusL.text = "none";
                 m_WeaponSlotsL.text = "none";

@@ -60,6 +60,7 @@ public class Stock
 
     public void Init()
     {
+        m_ThedayDetailNumber = GetThedayDetailNumber(UtilsGame.GetSeedToday());
         m_ThedayPrice = CalcPrice();
         m_YesterdayPrice = CalcPriceAtOneday(UtilsGame.GetSeedToday() - 1);
         m_TomorrowPrice = CalcPriceAtOneday(UtilsGame.GetSeedToday() + 1);

@@ -208,9 +208,10 @@ public class Stone : Ship
         float scale = (m_Mass - m_MinMass) / (m_MaxMass - m_MinMass) * 1.5f + 0.5f;
         if (scale < 0.5f || scale > 2)
             return;
+        // Scales the maximum from the stone's current size, so a load after Awake's roll replaces
+        // that roll instead of compounding it.
+        m_ShipStruct.StructurePointMax *= scale / transform.localScale.x;
         transform.localScale = new Vector3(scale, scale, 1);
-        // Multiplies the current maximum, so each call compounds the structure points.
-        m_ShipStruct.StructurePointMax *= scale;
         m_ShipStruct.StructurePoint = m_ShipStruct.StructurePointMax;
     }
     void InitMassRange()

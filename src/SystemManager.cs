@@ -81,7 +81,7 @@ public class SystemManager : MonoBehaviour
                 // use a fixed 2.
                 if (Screen.height < 1080)
                 {
-                    canvas.scaleFactor = 1080 / Screen.height;
+                    canvas.scaleFactor = 1080f / Screen.height;
                 }
                 else
                 {

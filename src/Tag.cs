@@ -16,6 +16,7 @@ public class Tag : MonoBehaviour
     public Image m_Icon;
     public Text m_DistanceL;
     public Text m_NameL;
+    bool m_Shown = true;
     // Use this for initialization
     void Start()
     {
@@ -25,20 +26,21 @@ public class Tag : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // A destroyed bound object also tests false here, so the marker hides.
+        // A destroyed bound object also tests false here, so the marker hides. It hides its images
+        // and labels, not itself, so Update still runs and shows it for a new bound object.
         if (!m_BindObj)
         {
-            if (gameObject.activeSelf)
+            if (m_Shown)
             {
-                gameObject.SetActive(false);
+                Show(false);
             }
             return;
         }
         else
         {
-            if (!gameObject.activeSelf)
+            if (!m_Shown)
             {
-                gameObject.SetActive(true);
+                Show(true);
             }
         }
 
@@ -61,6 +63,15 @@ public class Tag : MonoBehaviour
         if (m_DistanceL && v)
         {
             m_DistanceL.text = "距离：" + (v.transform.position - m_BindObj.transform.position).magnitude.ToString("f2") + "km";
+        }
+    }
+
+    void Show(bool show)
+    {
+        m_Shown = show;
+        foreach (Graphic graphic in GetComponentsInChildren<Graphic>())
+        {
+            graphic.enabled = show;
         }
     }
 }

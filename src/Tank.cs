@@ -67,8 +67,8 @@ public class Tank : Ship
         AddForce(-transform.up, 1500);
         SoundsPool.@get().PlaySound(SoundPath, transform.position, 100, -1f);
 
-        m_ShipStruct.StructurePoint -= 200;
-        m_ShipStruct.Electric -= 200;
+        m_ShipStruct.StructurePoint -= StructExpand;
+        m_ShipStruct.Electric -= ElectricExpand;
 
         return true;
     }

@@ -22,6 +22,8 @@ public class WeaponSlotIcon : MonoBehaviour
         {
             // Reset so a new slot reloads its sprite and UAV icons.
             isInitWeapon = false;
+            m_CurrentUAVNumber = 0;
+            SetUAVNumberShow(0);
             m_Slot = value;
             initWeapon();
         }

@@ -84,6 +84,14 @@ public class BattleTests
         string shown = c.Run("click Main.OnRandomFightClicked");
         Assert.Contains("[Text] Canvas/Tag(Clone)/m_NameL: 敌人2", shown);
         c.Frames(1);
+        // A marker hides without its ship and shows again for a new one.
+        Tag tag = Object.FindObjectsOfType<Tag>().First(t => t.m_NameL.text == "敌人2");
+        GameObject bound = tag.m_BindObj;
+        tag.m_BindObj = null;
+        c.Frames(1);
+        Assert.False(tag.m_NameL.isActiveAndEnabled);
+        tag.m_BindObj = bound;
+        Assert.Contains("[Text] Canvas/Tag(Clone)/m_NameL: 敌人2", c.Run("frames 1"));
         RandomLevel level = One<RandomLevel>();
         Ship[] enemies = Ships(level.m_EnemyTeam.gameObject);
         Ship partner = level.m_PartnerTeam.GetComponentInChildren<Ship>();
@@ -266,6 +274,8 @@ public class BattleTests
         far.transform.SetParent(hq.transform);
         far.transform.SetSiblingIndex(0);
         far.transform.position = Me.transform.position + new Vector3(0, 500, 0);
+        // A pilot without a ship is passed over too.
+        new GameObject("Pilot", typeof(Driver)).transform.SetParent(hq.transform);
         hq.FoundTarget(Me.gameObject);
         Assert.Equal((null, Me.gameObject), (far.GetComponent<Driver>().Target, driver.Target));
         driver.Target = null;
@@ -313,12 +323,22 @@ public class BattleTests
         Assert.True(skill.CoolingMask.GetComponent<RectTransform>().sizeDelta.y > full * 0.9f);
         Assert.True(Until(c, () => Me.m_ShipStruct.StructurePoint < 900, 1000));
         Assert.Equal(Me.m_ShipStruct.StructurePoint / Me.m_ShipStruct.StructurePointMax, panel.m_StructLine.transform.localScale.x, 2);
+
+        // A slot outside groups 1 to 4 (as a saved group 0) is left off; with no ship the bars stay.
+        group3.WeaponGroup = 0;
+        panel.Ship = Me;
+        c.Frames(1);
+        Assert.Equal((3, false), (panel.m_Group1.transform.childCount, panel.m_Group3.activeSelf));
+        panel.Ship = null;
+        Assert.DoesNotContain("Exception", c.Run("frames 1"));
     }
 
     [Fact]
     public void MineFieldPaysForTheStonesInTheRecycleRegionAtClose()
     {
         Commands c = Pilot();
+        Player.Instance.Money = 500;
+        c.Run("click MineFiledPanel.OnEntranceTicketClicked");
         c.Run("click MineFiledPanel.OnIntoMineFild");
         No23 level = One<No23>();
         Stone[] stones = level.TargetObj.GetComponentsInChildren<Stone>();

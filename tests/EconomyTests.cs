@@ -139,6 +139,12 @@ public class EconomyTests
         Assert.Contains("[Toast] 你没有驾驶船", c.Run("click MineFiledPanel.OnEntranceTicketClicked"));
         Player.Instance.m_DriveLevel = Driver.DriveLevel.LEVEL_D;
         Player.Instance.SelectShip = 0;
+        // Neither the field nor digging before the fee is paid.
+        Assert.Contains("[Toast] 请先支付入场费。", c.Run("click MineFiledPanel.OnIntoMineFild"));
+        string label = mine.m_TimeL.text;
+        c.Run("click MineFiledPanel.OnStartDig");
+        EngineLoop.RunFrame(1.01f);
+        Assert.Equal(("Main", label), (SceneManager.GetActiveScene().name, mine.m_TimeL.text));
         Player.Instance.Money = 499;
         Assert.Contains("[Toast] 你钱不够~", c.Run("click MineFiledPanel.OnEntranceTicketClicked"));
         Player.Instance.Money = 500;

@@ -45,6 +45,11 @@ public class ExamTests
         c.Run("key S 100");
         Assert.Contains("LevelShutPanel/LoseL", c.Run("key W 150"));
         Assert.Equal("3/3", exam.m_CollisionCountL.text);
+        // The lost exam is not passed by reaching the destination after all.
+        Me.transform.position = exam.m_Destination.transform.position;
+        c.Frames(2);
+        Assert.False(exam.ShutPanel.SucceedL.gameObject.activeSelf);
+        Assert.Equal(new[] { 0, 0, 0 }, LicenceD);
     }
 
     [Fact]

@@ -50,6 +50,13 @@ public class ProfileTests
         Assert.Equal(4, Commander.Instance.m_Characters.Count(c => c == null));
         Assert.Equal(20, Commander.Instance.GetStockNumber("LuanShu"));
         Assert.Equal(0, Commander.Instance.GetStockNumber("TenXun"));
+
+        // A save cut off to nothing starts over as a first start, and saves again.
+        File.WriteAllText(Player.Instance.ConfigPath, "");
+        commands.Run("scene Main");
+        Assert.IsType<First>(Assert.Single(Player.Instance.m_Ships));
+        Assert.Equal("", commands.Run("click Main.OnQuitClicked"));
+        Assert.Contains("Perfabs/Ships/Common/First", File.ReadAllText(Player.Instance.ConfigPath));
     }
 
     [Fact]
@@ -121,6 +128,10 @@ public class ProfileTests
         commands.Run("click SettingPanel.OnUIScaleReset");
         commands.Frames(1);
         Assert.Equal((true, -1f, 2f), (Screen.fullScreen, Player.Instance.m_UIScale, Object.FindObjectOfType<Canvas>().scaleFactor));
+        // Automatic scale on a 720 pixel high window: 1080 / 720.
+        commands.Run("text SettingPanel.FullScreen false");
+        commands.Frames(1);
+        Assert.Equal(1.5f, Object.FindObjectOfType<Canvas>().scaleFactor);
     }
 
     [Fact]

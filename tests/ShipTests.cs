@@ -52,6 +52,8 @@ public class ShipTests
         valhalla.fireByWeaponGourp(2);
         ships.OfType<VegetableBird>().Single().m_ShipStruct.Electric = 0;
         float tankStruct = ships.OfType<Tank>().Single().m_ShipStruct.StructurePoint;
+        // A bold pilot's speed bonus outlasts the Byte's rage.
+        new Bold().InitShip(ships.OfType<Byte>().Single());
         foreach (Ship ship in ships)
         {
             Assert.True(ship.SkillIsReady, ship.name);
@@ -74,7 +76,7 @@ public class ShipTests
                 IntenseFall i => i.ShotVelocityMutiple == 2,
                 Rider r => r.VelocityMutiple > 5,
                 Sepia s => s.GetComponent<Rigidbody2D>().velocity.magnitude > 1,
-                Tank t => t.m_ShipStruct.StructurePoint == tankStruct - 200,
+                Tank t => t.m_ShipStruct.StructurePoint == tankStruct - 150,
                 VegetableBird v => v.m_ShipStruct.Electric >= v.m_ShipStruct.m_ElectricMax * 0.6f,
                 _ when ship == valhalla => Object.FindObjectsOfType<UAVFunction>().Count(u => u.SelfDestruct) == 2,
                 _ => true,
@@ -86,7 +88,7 @@ public class ShipTests
         foreach (Ship ship in ships)
         {
             Assert.True(ship.SkillIsReady, ship.name + " cooled");
-            Assert.Equal(1, ship.VelocityMutiple);
+            Assert.Equal(ship is Byte ? 1.2f : 1, ship.VelocityMutiple);
             Assert.Equal(1, ship.ShotVelocityMutiple);
         }
         Assert.Null(ships.OfType<HighEnergyCrystalGunery>().Single().m_CurrentBullet);
@@ -103,6 +105,11 @@ public class ShipTests
         Assert.Contains("[Toast] 能量或结构值不足。", c.Run("frames 1"));
         Assert.True(ships[0].SkillIsReady);
         Assert.Null(((HighEnergyCrystalGunery)ships[1]).m_CurrentBullet);
+        // The Tank's salvo costs the 150 structure and 200 energy that it checks for.
+        ships[0].m_ShipStruct.Electric = 200;
+        ships[0].m_ShipStruct.StructurePoint = 180;
+        Assert.True(ships[0].LaunchSkill());
+        Assert.Equal((30f, 0f), (ships[0].m_ShipStruct.StructurePoint, ships[0].m_ShipStruct.Electric));
     }
 
     [Fact]
@@ -194,7 +201,7 @@ public class ShipTests
     [Fact]
     public void ShipsSavedInTheProfileComeBackWithTheirWeapons()
     {
-        Commands c = Profile(0, Entry("Ships/Common/First"), Entry("Stones/Level1/Fe", ",\"Purity\":42.5"));
+        Commands c = Profile(0, Entry("Ships/Common/First"), Entry("Stones/Level1/Fe", ",\"Purity\":42.5"), Entry("Stones/Level2/Stone", ",\"Mass\":30"));
         WeaponSlot slot = Player.Instance.m_Ships[0].m_WeaponSlots[1];
         slot.WeaponGroup = 3;
         Player.Instance.addItem(Item.ItemsType.WEAPON_SMALL_KINETICS_TONGUE_38);
@@ -202,11 +209,13 @@ public class ShipTests
         c.Run("click Main.OnQuitClicked");
         c.Run("scene Main");
         List<Ship> ships = Player.Instance.m_Ships;
-        Assert.Equal(2, ships.Count);
+        Assert.Equal(3, ships.Count);
         Assert.Null(ships[0].m_WeaponSlots[0].m_Weapon);
         Assert.Equal(Item.ItemsType.WEAPON_SMALL_KINETICS_TONGUE_38, ships[0].m_WeaponSlots[1].m_Weapon.m_Type);
         Assert.Equal(3, ships[0].m_WeaponSlots[1].WeaponGroup);
         Assert.Equal(42.5f, Assert.IsType<Stone>(ships[1]).m_Purity);
+        // A saved stone's structure follows its saved mass alone: 600 at mass 30 of 15 to 45 is scaled by 1.25.
+        Assert.Equal(750, ships[2].m_ShipStruct.StructurePointMax, 2);
     }
 
     [Fact]

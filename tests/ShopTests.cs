@@ -117,6 +117,9 @@ public class ShopTests
         Assert.Equal(new[] { byte1 }, Player.Instance.m_Ships);
         Assert.Equal(0, Player.Instance.SelectShip);
         Assert.Contains("\"SelectShip\":0", File.ReadAllText(Player.Instance.ConfigPath));
+        // Selling the selected ship leaves none selected.
+        Rows<SellShipItem>(shop.m_ShipShopPanel).First(r => r.Ship == byte1).OnSellClicked();
+        Assert.Equal(-1, Player.Instance.SelectShip);
     }
 
     [Fact]
