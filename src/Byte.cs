@@ -9,7 +9,8 @@ public class Byte : Ship
     public AudioSource m_RageAudio;
     private float m_SpurtTimeCount = 0;
     private float m_SpurtTimeMax = 0.06f;
-    // The speed multiplier from before the rage (a pilot's trait adds to it), which the spurt scales and the end restores.
+    // The speed multiplier from before the rage (a pilot's trait adds to it): the spurt scales it
+    // and the rage's end restores it.
     private float m_BaseVelocityMutiple = 1;
 
     // Start is called before the first frame update
