@@ -4,16 +4,16 @@ public class Brave : Character
 {
     public Brave()
     {
-        // Carries CHARACTER_SD, which is the name the factory matches when loading.
-        m_Kind = CharacterKind.CHARACTER_SD;
-        m_Name = "沙雕";
-        m_Describe = "你是一个沙雕，你放技能总是能比别人快20%。";
+        m_Kind = CharacterKind.CHARACTER_BRAVE;
+        m_Name = "勇敢";
+        m_Describe = "你是一个勇敢的家伙，冲在最前面，所以你的朋友总是在你的舰船上多加了20%的结构。";
     }
 
     public override CharacterKind InitShip(Ship ship)
     {
-        // A lower multiplier means shorter skill cooldowns.
-        ship.m_SkillCoolingTimeMaxMultiply -= 0.2f;
+        ship.m_ShipStruct.m_StructMultiply += 0.2f;
+        // Refills structure to the raised maximum so the ship starts full.
+        ship.m_ShipStruct.StructurePoint = ship.m_ShipStruct.StructurePointMax;//护盾直接出结构值，不是乘法
         return m_Kind;
     }
 }

@@ -39,9 +39,9 @@ public class CharacterFactory
     {
         Register<Bold>();
         Register<Timid>();
-        Register<Brave>();
-        Register<NiuBi>();
         Register<SD>();
+        Register<NiuBi>();
+        Register<Brave>();
         Register<Obscene>();
         Register<Calm>();
         Register<Change>();
