@@ -9,7 +9,7 @@ public class Cat : Ship
     private bool m_IsOpen = false;
     public GameObject m_BigBaby;
     private float m_BigBabyCurPos = 0;
-    private float m_VelocityIncrement = -0.8f;
+    private float m_SideMoveIncrement = -0.8f;
     private float m_RotationIncrement = -0.85f;
     // Start is called before the first frame update
 
@@ -53,12 +53,12 @@ public class Cat : Ship
         if (m_IsOpen)
         {
             m_BigBaby.GetComponent<WeaponSlot>().m_FireLicense = true;
-            SideMoveMutiple += m_VelocityIncrement;
+            SideMoveMutiple += m_SideMoveIncrement;
             RotationMutiple += m_RotationIncrement;
         }
         else
         {
-            SideMoveMutiple -= m_VelocityIncrement;
+            SideMoveMutiple -= m_SideMoveIncrement;
             RotationMutiple -= m_RotationIncrement;
         }
         return true;

@@ -54,10 +54,10 @@ public class EditorMode : MonoBehaviour
         }
     }
 
-    public void setEnabled(bool enabled2)
+    public void setEnabled(bool value)
     {
         // The tip is shown and hidden together with this component.
-        enabled = enabled2;
+        enabled = value;
         if (m_Tip)
         {
             m_Tip.SetActive(enabled);

@@ -116,7 +116,7 @@ public class FlyItem : NetworkBehaviour
     protected bool CanHit(Collider2D collision)
     {
         return !Death && !(UtilsGame.IsOnline() && !UtilsGame.IsServer(gameObject))
-            && m_Ship && UtilsGame.IsOfShips(m_Ship.GetComponent<Ship>(), collision.gameObject);
+            && m_Ship && UtilsGame.IsNotOfShip(m_Ship.GetComponent<Ship>(), collision.gameObject);
     }
 
     protected virtual void OnTriggerEnter2D(Collider2D collision)

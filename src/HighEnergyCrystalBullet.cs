@@ -107,9 +107,9 @@ public class HighEnergyCrystalBullet : MissileFunction
             return;
         }
 
-        // Contacts that fail IsOfShips against the owner ship are ignored, with no damage and no
+        // Contacts that fail IsNotOfShip against the owner ship are ignored, with no damage and no
         // burst.
-        if (!UtilsGame.IsOfShips(m_Ship.GetComponent<Ship>(), collision.gameObject))
+        if (!UtilsGame.IsNotOfShip(m_Ship.GetComponent<Ship>(), collision.gameObject))
         {
             return;
         }

@@ -137,22 +137,22 @@ class ItemFactory
     public Item createRandomItem()
     {
         int _DropTotalRate = 0;
-        List<Item> _itemDropRates = new List<Item>();
+        List<Item> items = new List<Item>();
         for (int i = 0; i < m_ItemObjs.Count; ++i)
         {
             Item item = m_ItemObjs[i].createItem();
             _DropTotalRate = _DropTotalRate + (int)(item.m_DropRate * 1000);
             item.m_Number = _DropTotalRate;
-            _itemDropRates.Add(item);
+            items.Add(item);
         }
         // The upper bound is exclusive. With a zero total the roll is 0, and null is returned.
         int random = UnityEngine.Random.Range(0, _DropTotalRate);
-        for (int i = 0; i < _itemDropRates.Count; ++i)
+        for (int i = 0; i < items.Count; ++i)
         {
-            if (_itemDropRates[i].m_Number > random)
+            if (items[i].m_Number > random)
             {
-                _itemDropRates[i].m_Number = 1;
-                return _itemDropRates[i];
+                items[i].m_Number = 1;
+                return items[i];
             }
         }
         return null;
@@ -208,7 +208,7 @@ class ItemFactory
     public Weapon createRandomWeaponByLevel(Weapon.Level level,Weapon.Speciality speciality,string influence, bool hasAirplant = false)
     {
         List<string> weapons = new List<string>(); ;
-        List<Weapon> _itemDropRates = new List<Weapon>();
+        List<Weapon> candidates = new List<Weapon>();
         // Any other level leaves the list empty, so the method returns null.
         switch (level)
         {
@@ -247,12 +247,12 @@ class ItemFactory
             {
                 if (speciality == itemEquip.m_Speciality)
                 {
-                    _itemDropRates.Add(itemEquip);
+                    candidates.Add(itemEquip);
                 }
             }
         }
-        if (_itemDropRates.Count > 0)
-            return _itemDropRates[UnityEngine.Random.Range(0, _itemDropRates.Count)];
+        if (candidates.Count > 0)
+            return candidates[UnityEngine.Random.Range(0, candidates.Count)];
         
         return null;
     }

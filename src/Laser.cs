@@ -35,10 +35,10 @@ internal class Laser : Weapon
             m_LaserDuration.loop = true;
         }
 
-        GameObject m_LaserBoomEndObject = GameObject.Instantiate(Resources.Load<GameObject>(m_BoomEndEffect));
-        if (m_LaserBoomEndObject)
+        GameObject boomEndObject = GameObject.Instantiate(Resources.Load<GameObject>(m_BoomEndEffect));
+        if (boomEndObject)
         {// 激光命中效果
-            m_LaserBoomEndObj = m_LaserBoomEndObject.GetComponent<ParticleSystem>();
+            m_LaserBoomEndObj = boomEndObject.GetComponent<ParticleSystem>();
             m_LaserBoomEndObj.transform.SetParent(m_Laser.transform);
             m_LaserBoomEndObj.transform.localScale = new Vector3(1, 1, 1);
             m_LaserBoomEndObj.transform.localPosition = new Vector3(0, 0, 0);
@@ -71,16 +71,16 @@ internal class Laser : Weapon
     public float m_IsBilibili;
     public override FlyItem Fire(GameObject ship, WeaponSlot slot, Vector3 position, Vector3 direction)
     {
-        Ship m_ship = ship.GetComponent<Ship>();
+        Ship ownerShip = ship.GetComponent<Ship>();
 
         // Each call costs 3 charge. With less stored, nothing is drawn this call and update fades
         // the beam.
-        if (m_ship.m_ShipStruct.Electric < m_EnergyConsumption)
+        if (ownerShip.m_ShipStruct.Electric < m_EnergyConsumption)
         {
             return null;
         }
 
-        m_ship.m_ShipStruct.Electric -= m_EnergyConsumption;
+        ownerShip.m_ShipStruct.Electric -= m_EnergyConsumption;
         m_Laser.gameObject.transform.SetParent(slot.EmiterObject.transform, false);
         // The inverse of the slot's world scale keeps beam length in world units; a slot scale of
         // 2 gives a local scale of 0.5.
@@ -111,9 +111,9 @@ internal class Laser : Weapon
         }
         foreach (RaycastHit2D hit in raycastHit)
         {
-            // Hits that pass UtilsGame.IsOfShips or carry a MissileFunction stop the beam; other
+            // Hits that pass UtilsGame.IsNotOfShip or carry a MissileFunction stop the beam; other
             // hits are passed over.
-            if (hit && (UtilsGame.IsOfShips(m_ship, hit.collider.gameObject) || hit.collider.gameObject.GetComponent<MissileFunction>() != null))
+            if (hit && (UtilsGame.IsNotOfShip(ownerShip, hit.collider.gameObject) || hit.collider.gameObject.GetComponent<MissileFunction>() != null))
             {
                 isHit = true;
                 // Beam length becomes the distance from the beam origin to the hit point, taken at
@@ -148,7 +148,7 @@ internal class Laser : Weapon
         // Only the first Fire after the beam went idle plays the shot sound and starts the hum.
         if (m_IsBilibili == 0)
         {
-            PlayFireSound(m_ship, position);
+            PlayFireSound(ownerShip, position);
             m_LaserDuration.loop = true;
             m_LaserDuration.Play();
         }

@@ -38,10 +38,10 @@ public class Message : MonoBehaviour
             color.w = alpha;
             text.color = color;
             // Canvas height in canvas units, so movement is independent of screen resolution.
-            int w = (int)(Screen.height / UtilsUnity.GetCanvasScale());
-            // Rises from a quarter to half the canvas height; with w = 800 it goes from 200 to 400
+            int canvasHeight = (int)(Screen.height / UtilsUnity.GetCanvasScale());
+            // Rises from a quarter to half the canvas height; with a height of 800 it goes from 200 to 400
             // as alpha falls from 1 to 0.
-            float height = w / 4 + (1 - alpha) * (w / 4);
+            float height = canvasHeight / 4 + (1 - alpha) * (canvasHeight / 4);
             trans.localPosition = new Vector3(0, height);
         }
     }

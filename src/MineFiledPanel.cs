@@ -78,12 +78,12 @@ public class MineFiledPanel : MonoBehaviour
         Item item = m_CurrentMineFiled.Dig();
         if (item != null)
         {
-            GameObject print = Instantiate(Resources.Load<GameObject>("Perfabs/Audio/Ding")) as GameObject;
-            if (print && print.GetComponent<AudioSource>())
+            GameObject ding = Instantiate(Resources.Load<GameObject>("Perfabs/Audio/Ding"));
+            if (ding && ding.GetComponent<AudioSource>())
             {
-                print.GetComponent<AudioSource>().Play();
+                ding.GetComponent<AudioSource>().Play();
                 // The sound object is kept for 7 seconds so the clip finishes playing.
-                Destroy(print, 7.0f);
+                Destroy(ding, 7.0f);
             }
             Player.Instance.addItem(item.m_Type, 1);
             // Saved after every find so loot survives a crash.

@@ -35,11 +35,11 @@ public class Railgun : Weapon
             return null;
         }
         // Shot cost is the smaller of max power and 30% of m_Power: 120 gives 36.
-        float powerAmount2 = System.Math.Min(m_Ship.m_ShipStruct.m_ElectricPower, m_Power * 0.3f);
+        float shotCost = System.Math.Min(m_Ship.m_ShipStruct.m_ElectricPower, m_Power * 0.3f);
         // Needs strictly more charge than the cost. An exact match does not fire.
-        if (m_Ship.m_ShipStruct.Electric > powerAmount2)
+        if (m_Ship.m_ShipStruct.Electric > shotCost)
         {
-            m_Ship.m_ShipStruct.Electric -= powerAmount2;
+            m_Ship.m_ShipStruct.Electric -= shotCost;
         }
         else
         {

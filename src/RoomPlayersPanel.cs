@@ -36,25 +36,25 @@ public class RoomPlayersPanel : MonoBehaviour
         // frames.
         for (int i = 0; i < manager.roomSlots.Count; ++i)
         {
-            bool flag = false;
+            bool listed = false;
             for (int j = 0; j < m_PlayerItems.Count; ++j)
             {
                 if (m_PlayerItems[j].m_Player == manager.roomSlots[i] as PlayerNetwork)
                 {
-                    flag = true;
+                    listed = true;
                 }
             }
 
-            if (!flag)
+            if (!listed)
             {
-                RoomPlayerItem player = Instantiate(m_PlayerItemPerfab);
-                player.m_Player = manager.roomSlots[i] as PlayerNetwork;
-                player.transform.SetParent(m_List.transform);
+                RoomPlayerItem item = Instantiate(m_PlayerItemPerfab);
+                item.m_Player = manager.roomSlots[i] as PlayerNetwork;
+                item.transform.SetParent(m_List.transform);
                 // SetParent keeps the world transform, which can distort local scale under a
                 // scaled canvas, so the scale is reset to 1.
-                player.transform.localScale = new Vector3(1,1,1);
-                player.m_Panel = this;
-                m_PlayerItems.Add(player);
+                item.transform.localScale = new Vector3(1,1,1);
+                item.m_Panel = this;
+                m_PlayerItems.Add(item);
             }
         }
         // SetActive is called only when the button state differs from allPlayersReady.

@@ -20,11 +20,11 @@ public class ShipSwitchPanel : MonoBehaviour
             var item = Instantiate(m_ShipSwitcheItem);
             item.transform.SetParent(m_ShipSwitcher.transform);
             item.transform.localScale = new Vector3(1,1,1);
-            var slw = item.GetComponent<ShipSwitchItem>();
-            slw.Ship = ship;
-            slw.Index = i;
-            slw.m_Panel = this;
-            slw.m_ShipDescriptionPanel = m_ShipDescriptionPanel;
+            var switchItem = item.GetComponent<ShipSwitchItem>();
+            switchItem.Ship = ship;
+            switchItem.Index = i;
+            switchItem.m_Panel = this;
+            switchItem.m_ShipDescriptionPanel = m_ShipDescriptionPanel;
         }
         Player.Instance.SelectShip = Player.Instance.SelectShip;
     }

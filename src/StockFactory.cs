@@ -61,7 +61,7 @@ class StockFactory
     /// <summary>
     /// Returns a freshly built stock for a matching ID name, or null when no name matches.
     /// </summary>
-    public Stock CreateCharacter(string name)
+    public Stock CreateStock(string name)
     {
         for (int i = 0; i < m_Stockbjs.Count; i++)
         {
@@ -88,7 +88,7 @@ class StockFactory
 
 public class StockObjBase
 {
-    public Stock m_Character;
+    public Stock m_Stock;
     public string m_Name;
 
     public virtual Stock CreateStock()
@@ -104,8 +104,8 @@ public class StockObj<T> : StockObjBase
     public StockObj()
     {
         // If T is not a Stock, the cast yields null and reading its ID throws.
-        m_Character = new T() as Stock;
-        m_Name = m_Character.m_ID.ToString();
+        m_Stock = new T() as Stock;
+        m_Name = m_Stock.m_ID.ToString();
     }
 
     public override Stock CreateStock()

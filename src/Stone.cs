@@ -187,14 +187,14 @@ public class Stone : Ship
                     // One prefab is spawned per dropped unit.
                     for (int i = 0; i < dropNumber; ++i)
                     {
-                        GameObject gameObject = Object.Instantiate(prefab);
-                        if (gameObject.GetComponent<Stone>())
+                        GameObject piece = Object.Instantiate(prefab);
+                        if (piece.GetComponent<Stone>())
                         {
                             // Both components are in [0, 1], so pieces land one unit away toward
                             // the upper right. A zero vector stays zero after normalizing.
                             Vector3 diff = new Vector3(UnityEngine.Random.Range(0.0f, 1f), UnityEngine.Random.Range(0.0f, 1f), 0.0f);
                             diff = diff.normalized;
-                            gameObject.transform.position = transform.position + diff;
+                            piece.transform.position = transform.position + diff;
                         }
                     }
                 }

@@ -58,11 +58,11 @@ public class Tag : MonoBehaviour
         newPos *= rate;
         rectTransform.anchoredPosition = newPos;
 
-        var v = Player.Instance.GetCurrentShip();
+        var ship = Player.Instance.GetCurrentShip();
 
-        if (m_DistanceL && v)
+        if (m_DistanceL && ship)
         {
-            m_DistanceL.text = "距离：" + (v.transform.position - m_BindObj.transform.position).magnitude.ToString("f2") + "km";
+            m_DistanceL.text = "距离：" + (ship.transform.position - m_BindObj.transform.position).magnitude.ToString("f2") + "km";
         }
     }
 

@@ -44,8 +44,8 @@ public class Tank : Ship
 
         var angle = 50;
         // Offset is perpendicular to both the ship's up and the Z axis, scaled by up to 0.1 units.
-        Vector3 rad = Vector3.Cross(transform.up, new Vector3(0,0,1)) * Random.Range(0f, 0.1f);
-        Vector3 Midfire = this.transform.position + rad;
+        Vector3 offset = Vector3.Cross(transform.up, new Vector3(0,0,1)) * Random.Range(0f, 0.1f);
+        Vector3 Midfire = this.transform.position + offset;
         // Fires 20 bullets, each using one of the three prefabs added in Start, picked at random.
         for (int i = 0; i < 20; ++i) 
         {

@@ -155,11 +155,11 @@ public class UAVFunction : FlyItem
 
             float trunVelocity = 100;
             bool isFighter = false;
-            UAV uVA = m_Weapon as UAV;
-            if (uVA != null)
+            UAV uav = m_Weapon as UAV;
+            if (uav != null)
             {
-                trunVelocity = uVA.m_TrunVelocity;
-                isFighter = uVA.m_UAVType == UAV.UAVType.TYPE_FIGHT;
+                trunVelocity = uav.m_TrunVelocity;
+                isFighter = uav.m_UAVType == UAV.UAVType.TYPE_FIGHT;
             }
            
             // The sign of z on this cross product picks the turn side. z >= 0 turns clockwise,
@@ -322,11 +322,11 @@ public class UAVFunction : FlyItem
         SelfDestruct = false;
 
         //是否往右偏
-        float v = UnityEngine.Random.Range(0.9f, 1.1f);
+        float speedFactor = UnityEngine.Random.Range(0.9f, 1.1f);
         // The speed factor is 0.9–1.1. Above 1 it also sets the circling direction, so 1.05 means
         // faster and RotaDir true.
-        flyVelocity *= v;
-        if (v > 1.0f)
+        flyVelocity *= speedFactor;
+        if (speedFactor > 1.0f)
         {
             RotaDir = true;
         }

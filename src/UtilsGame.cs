@@ -7,9 +7,9 @@ public class UtilsGame
     /// <summary>
     /// Callback type used by stock rows to report a clicked stock.
     /// </summary>
-    public delegate void CallbackStock(Stock num);
+    public delegate void CallbackStock(Stock stock);
 
-    static public bool IsOfShips(Ship ship, GameObject obj)
+    static public bool IsNotOfShip(Ship ship, GameObject obj)
     {
         if ((obj == null) || (ship == null))
         {

@@ -15,12 +15,12 @@ public class WeiRuan : Stock
         // Caps the shares a player can hold of this stock: 17 * 10000 = 170000.
         m_PoolMax = 17 * 10000;
 
-        var a = new BerlinNoise(1.0f, 1.0f, 1.0f);
-        a.setFrequency(240.0f);
-        a.setAmplitude(1.0f);
-        a.setWeight(3.0f);
+        var random = new BerlinNoise(1.0f, 1.0f, 1.0f);
+        random.setFrequency(240.0f);
+        random.setAmplitude(1.0f);
+        random.setWeight(3.0f);
 
-        m_BaseRandomer.addBerlinNoiseLayer(a);
+        m_BaseRandomer.addBerlinNoiseLayer(random);
         m_BaseRandomer.setFrequency(40.0f);
         m_BaseRandomer.setAmplitude(1.0f);
         m_BaseRandomer.setWeight(2.0f);
