@@ -48,7 +48,7 @@ public class ExaminationRealFight : Examination
         }
         // The stored level is replaced only by a smaller enum value, so it only moves down in enum
         // order.
-        if ((int)m_DriveLevel < (int)Player.Instance.m_DriveLevel)
+        if (m_DriveLevel < Player.Instance.m_DriveLevel)
         {
             Player.Instance.m_DriveLevel = m_DriveLevel;
         }

@@ -56,7 +56,7 @@ public class LogsPanel : MonoBehaviour, IPointerExitHandler, IPointerEnterHandle
 
     public void AddMessage(string value)
     {
-        Text text = Instantiate(m_MessageProfab) as Text;
+        Text text = Instantiate(m_MessageProfab);
         text.text = value;
         text.transform.SetParent(m_MessageParent.transform);
         text.transform.localScale = new Vector3(1, 1, 1);

@@ -340,7 +340,7 @@ public class Player
             m_DevelopmentMode = jsonObj["DelvelopmentMode"].ValueAsBoolean();
 
         if(jsonObj.ContainsKey("Money"))
-          m_Money = (int)json["Money"].ValueAsInt();
+          m_Money = json["Money"].ValueAsInt();
 
         if(jsonObj.ContainsKey("DriveLevel"))
             m_DriveLevel = (Driver.DriveLevel)jsonObj["DriveLevel"].ValueAsInt();
@@ -434,7 +434,7 @@ public class Player
         // 选择飞船不需要加入飞船列表
         if (jsonObj.ContainsKey("SelectShip"))
         {
-            SelectShip = (int)json["SelectShip"].ValueAsInt();
+            SelectShip = json["SelectShip"].ValueAsInt();
         }
         // 读取道具
         if (jsonObj.ContainsKey("Items"))
@@ -461,7 +461,7 @@ public class Player
             IDictionary<string, JsonData> jsonShop = jsonObj["Shop"].ValueAsObject();
             if(jsonShop.ContainsKey("UpdateDate"))
             {
-                m_ShopUpdateDate = (int)jsonShop["UpdateDate"].ValueAsInt();
+                m_ShopUpdateDate = jsonShop["UpdateDate"].ValueAsInt();
             }
             // 读取武器商店
             if (jsonShop.ContainsKey("Weapon"))

@@ -119,10 +119,9 @@ public class RobbyPanel : MonoBehaviour
         RobbyPanelItem item = null;
         if (!discoveredServers.ContainsKey(info.serverId))
         {
-            var server = Instantiate(m_RobbyItemPerfab);
-            server.transform.SetParent(m_List.transform);
-            server.transform.localScale = new Vector3(1, 1, 1);
-            item = server.GetComponent<RobbyPanelItem>();
+            item = Instantiate(m_RobbyItemPerfab);
+            item.transform.SetParent(m_List.transform);
+            item.transform.localScale = new Vector3(1, 1, 1);
             item.OnJoint = OnConnectClicked;
             // Server id keys the rows, so repeated responses update one row instead of adding
             // duplicates.

@@ -95,7 +95,7 @@ public class RoomPlayersPanel : MonoBehaviour
         if (NetworkServer.active && NetworkClient.isConnected)
         {
             NetworkManager.singleton.StopHost();
-            (NetworkManager.singleton as Mirror.NetworkManager).GetComponent<RoomListFindout>().StopDiscovery();
+            NetworkManager.singleton.GetComponent<RoomListFindout>().StopDiscovery();
             Debug.Log("Stop host");
         }
         else if (NetworkClient.isConnected)
@@ -106,7 +106,7 @@ public class RoomPlayersPanel : MonoBehaviour
         else if (NetworkServer.active)
         {
             NetworkManager.singleton.StopServer();
-            (NetworkManager.singleton as Mirror.NetworkManager).GetComponent<RoomListFindout>().StopDiscovery();
+            NetworkManager.singleton.GetComponent<RoomListFindout>().StopDiscovery();
             Debug.Log("Stop Server");
         }
     }

@@ -258,7 +258,7 @@ public class Shop : MonoBehaviour
         CommodityShip commoity = Instantiate(m_CommodityShip).GetComponent<CommodityShip>();
         // The ship is cloned and then deactivated so it only serves as display data and never runs
         // in the scene.
-        GameObject shipGameObject = Instantiate(ship) as GameObject;
+        GameObject shipGameObject = Instantiate(ship);
         if (shipGameObject)
         {
             shipGameObject.SetActive(false);

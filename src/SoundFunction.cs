@@ -25,7 +25,7 @@ public class SoundFunction : MonoBehaviour
         if(IsPlaying)
         {
             IsPlaying = false;
-            SoundsPool.@get().Recycle(this.gameObject);
+            SoundsPool.get().Recycle(this.gameObject);
         }
         
     }

@@ -143,18 +143,17 @@ public class Stock
         // e.g. 40 steps make each step 2160 seconds.
         float divideTime = 24 * 60 * 60 / (float)m_ThedayDetailNumber;
         int detailIndex = (int)(m_Now / divideTime);
-        float divedeOffset = (m_Now % divideTime) / (float)divideTime;
+        float divedeOffset = (m_Now % divideTime) / divideTime;
         float price = m_ThedayPrice;
         for (int i = 1; i <= detailIndex; i++)
         {
             price += price * (GetRandom(UtilsGame.GetSeedToday() + i) * 0.05f);
         }
-        float cachePrice = price;
         if (detailIndex == m_ThedayDetailNumber - 1)
         {
             // The last step blends toward tomorrow's price so that the day ends where the next one
             // starts.
-            price = Mathf.Lerp(cachePrice, m_TomorrowPrice, divedeOffset);
+            price = Mathf.Lerp(price, m_TomorrowPrice, divedeOffset);
         }
         else
         {

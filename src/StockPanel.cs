@@ -51,7 +51,7 @@ public class StockPanel : MonoBehaviour
         {
             // A positive total is net cost (buying) and a negative total is net income (selling).
             // The display flips the sign: income shows green with "+", cost shows red.
-            m_AllPrice += (item.m_PriceNow * (float)item.OprationNumber);
+            m_AllPrice += (item.m_PriceNow * item.OprationNumber);
         }
         if (m_AllPrice < 0)
         {

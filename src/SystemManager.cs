@@ -21,9 +21,9 @@ public class SystemManager : MonoBehaviour
         Time.timeScale = 1f;
 
         // Pools and factories are set up in Awake so they exist before any Start runs.
-        BulletPool.@get().Init();
-        SoundsPool.@get().Init();
-        InfluenceMG.@get().Init();
+        BulletPool.get().Init();
+        SoundsPool.get().Init();
+        InfluenceMG.get().Init();
 
         ItemFactory.Instance.Init();
         ShipManager.Instance.Init();
@@ -94,11 +94,11 @@ public class SystemManager : MonoBehaviour
     void OnDestroy()
     {
         ItemFactory.Instance.Clear();
-        InfluenceMG.@get().Clear();
+        InfluenceMG.get().Clear();
 
         SceneManager.sceneLoaded -= Player.Instance.OnSceneLoaded;
 
-        BulletPool.@get().OnSceneUnloaded();
-        SoundsPool.@get().OnSceneUnloaded();
+        BulletPool.get().OnSceneUnloaded();
+        SoundsPool.get().OnSceneUnloaded();
     }
 }

@@ -65,7 +65,7 @@ public class Tank : Ship
 
         // Recoil pushes the ship opposite to where it fires.
         AddForce(-transform.up, 1500);
-        SoundsPool.@get().PlaySound(SoundPath, transform.position, 100, -1f);
+        SoundsPool.get().PlaySound(SoundPath, transform.position, 100, -1f);
 
         m_ShipStruct.StructurePoint -= StructExpand;
         m_ShipStruct.Electric -= ElectricExpand;

@@ -237,9 +237,7 @@ public class UAVFunction : FlyItem
                 for (int index = 0; index < ShipManager.Instance.NumShips; ++index)
                 {
                     Ship otherShip = ShipManager.Instance.GetShip(index);
-                    Ship otherShipNet = otherShip.GetComponent<Ship>();
-
-                    if (otherShip.gameObject.activeSelf && InfluenceMG.get().isHostile(m_Influence, otherShipNet.m_ShipStruct.Influence))
+                    if (otherShip.gameObject.activeSelf && InfluenceMG.get().isHostile(m_Influence, otherShip.m_ShipStruct.Influence))
                     {
                         Vector3 otherShipVect = otherShip.transform.position - transform.position;
                         float dis = otherShipVect.magnitude;

@@ -115,18 +115,13 @@ class UtilsUnity
     /// </summary>
     static public void SetGUIActive(GameObject gameObject, bool isVisible)
     {
-        float a = (isVisible ? 1 : 0);
-        bool b = ((isVisible ? 1 : 0) != 0);
-
-
-
         CanvasGroup canvasGroup = gameObject.GetComponent<CanvasGroup>();
         if (!canvasGroup)
         {
             canvasGroup = gameObject.AddComponent<CanvasGroup>();
         }
-        canvasGroup.alpha = a;
-        canvasGroup.blocksRaycasts = b;
+        canvasGroup.alpha = isVisible ? 1 : 0;
+        canvasGroup.blocksRaycasts = isVisible;
 
     }
 
@@ -186,7 +181,6 @@ class UtilsUnity
         // LoadImage resizes the texture to the image, so the sprite rect uses the loaded size, not
         // 256.
         texture.LoadImage(bytes);
-        Sprite sp = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), piovt, pixelPerUnit);
-        return sp;
+        return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), piovt, pixelPerUnit);
     }
 }
