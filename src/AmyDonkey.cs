@@ -84,7 +84,7 @@ public class AmyDonkey : Ship
         m_AdditionalShild.transform.localScale = new Vector3(Value * 4, Value * 4, Value);
         // Clamp returns MaxAngle exactly, so this equality holds once the wings are fully folded.
         // The guns and shield are switched off only at that point.
-        if (m_WingAngle == 50)
+        if (m_WingAngle == MaxAngle)
         {
             if (m_AdditionalWeaponSlotLeft)
             {

@@ -248,7 +248,7 @@ public class Level : MonoBehaviour
         // Enemy kills roll drops. Each weapon drops by its m_DropRate, and there is a 1% engine
         // part by licence level. Money is added too: for price 1000, Random.Range(10, 100) gives
         // 10 to 99.
-        if (InfluenceMG.get().isHostile("Player", ship.m_ShipStruct.m_Influence))
+        if (InfluenceMG.get().isHostile(InfluenceMG.INFLUENCE_PLAYER, ship.m_ShipStruct.m_Influence))
         {
             // One roll decides the engine drop; each weapon rolls separately.
             float r = Random.Range(0, 1f);

@@ -65,7 +65,7 @@ public class LicensePanel : MonoBehaviour
         }
         // Lower DriveLevel values are higher grades, so this lights every stamp from D up to and
         // including the player's current grade.
-        for (int i = 4; i >= (int)Player.Instance.m_DriveLevel; i--)
+        for (int i = (int)Driver.DriveLevel.LEVEL_D; i >= (int)Player.Instance.m_DriveLevel; i--)
         {
             if (m_PassList[i])
             {
@@ -93,7 +93,7 @@ public class LicensePanel : MonoBehaviour
         list.Add(m_MoveExamProcess);
         list.Add(m_ShotExamProcess);
         list.Add(m_RealFightExmanProcess);
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < Player.EXAMINATION_NUMBER; i++)
         {
             // Row is the selected grade, columns 0, 1 and 2 are the move, shot and real-fight
             // exams.

@@ -123,7 +123,7 @@ public class Shop : MonoBehaviour
             {
                 // The same seed and index always give the same item type, so the day's stock is
                 // identical across reloads.
-                var type = (Item.ItemsType)(int)((UtilsMath.rand(m_Seed, i) + 1) / 2f * 26f + 1 + 1);
+                var type = (Item.ItemsType)(int)((UtilsMath.rand(m_Seed, i) + 1) / 2f * 26f + (int)Item.ItemsType.WEAPON_BEGIN + 1);
                 Item item = null;
                 item = ItemFactory.Instance.createItem(Item.getItemEnumString(type));
                 var weapon = item as Weapon;
@@ -224,8 +224,8 @@ public class Shop : MonoBehaviour
                     var shipgo = ship as GameObject;
                     this.m_WaterBoxList.Add(AddShipToPanel(m_WaterBoxShopPanel, shipgo).gameObject);
                 }
-                // This loop runs once, for item type 30 only, with a stock of 100.
-                for (int i = 30; i < 31; i++)
+                // Every net-friend weapon, with a stock of 100.
+                for (int i = (int)Item.ItemsType.NETFRIEND_WEAPON_BEGINE + 1; i < (int)Item.ItemsType.NETFRIEND_WEAPON_END; i++)
                 {
                     var wastebox = ItemFactory.Instance.createItem(((Item.ItemsType)i).ToString());
                     wastebox.m_Number = 100;

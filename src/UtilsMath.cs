@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 class UtilsMath
 {
     public static float rand(int seed, int x)
@@ -11,7 +12,7 @@ class UtilsMath
 
     public static float lerp(float a, float b, float x)
     {
-        float f = x * 3.1415927f;
+        float f = x * Mathf.PI;
         float g = (1.0f - (float)Math.Cos(f)) * 0.5f;
         return a * (1.0f - g) + b * g;
     }
