@@ -18,7 +18,6 @@ class BlueFairy : Missile
 
         ShutRange = 4.0f;
         ShutVelocity = 8f;
-        // The lowest fly velocity of the missiles here.
         BulletFlyVelocity = 0.1f;
         Damage = 200;
         TurnSpeed = 80f;

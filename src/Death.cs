@@ -11,8 +11,6 @@ public class Death : Missile
         m_DamageType = DamageType.TYPE_EXPLOSION;
         ShutRange = 16f;
         m_TrunVelocity = 40f;
-        // 1200 is far above every other missile here, the next highest being 44.4, and pairs with
-        // the largest damage, 1150.
         ShutVelocity = 1200f;
         BulletFlyVelocity = 4f;
         Damage = 1150f;

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Plain single-shot weapon on the base Fire path. At price 80 it is the cheapest weapon in this
-/// catalogue.
+/// Plain single-shot weapon on the base Fire path.
 /// </summary>
 class Tongue_38 : Weapon
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Drop rate is zero, while the weapons here all carry positive rates.
+/// Drop rate is zero.
 /// </summary>
 internal class WinMedal : Item
 {
