@@ -37,7 +37,7 @@ public class RoomListFindout : NetworkDiscoveryBase<DiscoveryRequest, DiscoveryR
             numPlayers = NetworkServer.connections.Count,
             numPlayersMax = manager.maxConnections,
             isPlaying = isPlaying,
-            uri = InProcessTransport.ServerUri()
+            uri = Transport.activeTransport.ServerUri()
         };
     }
 

@@ -197,7 +197,7 @@ public class OnlineTests : IDisposable
         c = Boot.Start();
         ShipNetworkMessage ship = Player.Instance.m_Ships[0].SaveToNetworkMessage();
         ship.m_ShipStruct.m_Weapons[1].m_TypeS = "WEAPON_SMALL_KINETICS_TONGUE_38";
-        DiscoveryResponse room = new DiscoveryResponse { serverId = 7, host = "localhost", name = "A's room", numPlayers = 2, numPlayersMax = 4, isPlaying = true, steamId = ulong.MaxValue, uri = InProcessTransport.ServerUri() };
+        DiscoveryResponse room = new DiscoveryResponse { serverId = 7, host = "localhost", name = "A's room", numPlayers = 2, numPlayersMax = 4, isPlaying = true, steamId = ulong.MaxValue, uri = Transport.activeTransport.ServerUri() };
         NetworkWriter writer = new NetworkWriter();
         writer.Write(ship);
         writer.Write(room);

@@ -84,14 +84,20 @@ internal class MessageHandlers<TTarget>
     }
 }
 
+// Mirror's Transport: the active one is this process's transport below.
+public class Transport
+{
+    public static Transport activeTransport = new Transport();
+
+    public Uri ServerUri() { return new UriBuilder("inproc", InProcessTransport.Address, InProcessTransport.Port).Uri; }
+}
+
 public static class InProcessTransport
 {
     public const string Address = "localhost";
     public const int Port = 7777;
     static readonly Queue<Action> events = new Queue<Action>();
     internal static bool listening;
-
-    public static Uri ServerUri() { return new UriBuilder("inproc", Address, Port).Uri; }
 
     internal static void Enqueue(NetworkConnection to, byte[] data) { events.Enqueue(() => Deliver(to, data)); }
 
