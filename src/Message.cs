@@ -39,8 +39,8 @@ public class Message : MonoBehaviour
             text.color = color;
             // Canvas height in canvas units, so movement is independent of screen resolution.
             int canvasHeight = (int)(Screen.height / UtilsUnity.GetCanvasScale());
-            // Rises from a quarter to half the canvas height; with a height of 800 it goes from 200 to 400
-            // as alpha falls from 1 to 0.
+            // Rises from a quarter to half the canvas height; with a height of 800 it goes from 200 to
+            // 400 as alpha falls from 1 to 0.
             float height = canvasHeight / 4 + (1 - alpha) * (canvasHeight / 4);
             trans.localPosition = new Vector3(0, height);
         }
