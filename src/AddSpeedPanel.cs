@@ -17,13 +17,13 @@ public class AddSpeedPanel : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        Ship temp = UtilsGame.FindShip(collision.gameObject);
+        Ship ship = UtilsGame.FindShip(collision.gameObject);
     
-        if (temp)
+        if (ship)
         {
             // Pushes along the ship's facing with VelocityMax times m_SpeedScale, which is double
             // by default.
-            temp.AddForce(temp.transform.up,temp.m_ShipStruct.VelocityMax*m_SpeedScale);
+            ship.AddForce(ship.transform.up,ship.m_ShipStruct.VelocityMax*m_SpeedScale);
         }
     }
 }

@@ -64,13 +64,13 @@ public class Honeycomb_30 : Missile
                 m_ContinueFireTimeCount = 0;
                 // Every round is set to trace. It aims at ArmShip when one is set; otherwise it
                 // keeps the m_Target that Missile.Fire copied onto it.
-                MissileFunction m = base.Fire(m_MultiFireShip, Slot, Slot.transform.position, Slot.CurrentWeaponDirection) as MissileFunction;
-                if (m)
+                MissileFunction missile = base.Fire(m_MultiFireShip, Slot, Slot.transform.position, Slot.CurrentWeaponDirection) as MissileFunction;
+                if (missile)
                 {
-                    m.m_Trace = true;
+                    missile.m_Trace = true;
                     if (ArmShip)
                     {
-                        m.m_Target = ArmShip.gameObject;
+                        missile.m_Target = ArmShip.gameObject;
                     }
                 }
             }

@@ -66,13 +66,13 @@ public class HugeBear : Ship
                         if(ship)
                         {
                             Vector3 dir = ship.transform.position - transform.position;
-                            float forwardImpose = m_ShockRange - dir.magnitude;
+                            float depth = m_ShockRange - dir.magnitude;
 
-                            if (ship && forwardImpose > 0)
+                            if (ship && depth > 0)
                             {
                                 // Force falls off linearly, for example a ship 4 units away gets
                                 // (16-4)/16*200 = 150.
-                                float force = forwardImpose / m_ShockRange * m_ShockDensity;
+                                float force = depth / m_ShockRange * m_ShockDensity;
                                 ship.AddForce(dir, force);
 
                             }

@@ -100,10 +100,10 @@ public class Level : MonoBehaviour
         // Stones get their ore content from this level's mine field before play.
         foreach (Ship s in ShipManager.Instance.m_NoShps)
         {
-            Stone temp = s as Stone;
-            if (temp)
+            Stone stone = s as Stone;
+            if (stone)
             {
-                temp.InitContent(m_MineFiled);
+                stone.InitContent(m_MineFiled);
             }
         }
     }
@@ -255,10 +255,10 @@ public class Level : MonoBehaviour
 
             for (int i = 0; i < ship.m_WeaponSlots.Count; i++)
             {
-                Weapon temp = ship.m_WeaponSlots[i].m_Weapon;
-                if (temp != null && Random.Range(0, 1f) < temp.m_DropRate)
+                Weapon weapon = ship.m_WeaponSlots[i].m_Weapon;
+                if (weapon != null && Random.Range(0, 1f) < weapon.m_DropRate)
                 {
-                    m_GetItems.Add(temp);
+                    m_GetItems.Add(weapon);
                 }
 
             }

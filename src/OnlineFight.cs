@@ -58,13 +58,13 @@ public class OnlineFight : Level
         // medal.
         for (int i = 0; i < nm.roomSlots.Count; i++)
         {
-            PlayerNetwork temp = nm.roomSlots[i] as PlayerNetwork;
+            PlayerNetwork player = nm.roomSlots[i] as PlayerNetwork;
 
-            if (!temp.isLocalPlayer && !temp.m_IsDeath)
+            if (!player.isLocalPlayer && !player.m_IsDeath)
             {
                 all = false;
             }
-            if (temp.isLocalPlayer && temp.m_IsDeath)
+            if (player.isLocalPlayer && player.m_IsDeath)
             {
                 m_LoseItems.Add(ItemFactory.Instance.createItem(Item.ItemsType.MATERIAL_PROP_LOSE_MEDAL.ToString()));
                 // Granted directly because OnLose only lists m_LoseItems. The win medal is granted
